@@ -1,0 +1,9 @@
+/*
+ * Item settings for amulets, adding an integer array of turn values.
+ */
+using UnityEngine;
+
+public class AmuletSettings : ItemSettings
+{
+	public int[] TurnsSettings;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Door kinds: an ordinary door or an exit.
+/// </summary>
+public enum DoorType
+{
+    Door,
+    Exit
+}

@@ -1,0 +1,16 @@
+/*
+ * Tags for JSON node kinds, explicitly numbered one through seven, leaving zero unassigned.
+ */
+namespace I2.Loc.SimpleJSON
+{
+    public enum JSONBinaryTag
+    {
+        Array = 1,
+        Class = 2,
+        Value = 3,
+        IntValue = 4,
+        DoubleValue = 5,
+        BoolValue = 6,
+        FloatValue = 7,
+    }
+}

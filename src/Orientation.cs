@@ -1,0 +1,13 @@
+/*
+ * Four directions, plus Unknown for when none of them applies.
+ */
+using UnityEngine;
+
+public enum Orientation
+{
+    Left,
+    Right,
+    Top,
+    Bottom,
+    Unknown
+}

@@ -1,0 +1,8 @@
+/*
+ * MonoBehaviour with no fields or methods, so attaching it adds no behaviour.
+ */
+using UnityEngine;
+
+public class RoomRuntime : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+/*
+ * An empty class marked as serializable, with no members.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Serializable {
+}
