@@ -1,0 +1,38 @@
+// Stand-in for the FMOD Studio plug-in (namespaces FMOD, FMOD.Studio, FMODUnity): plays no sound and
+// loads no banks.
+namespace FMOD
+{
+    // Where an event sounds from; nothing is positioned, so it carries no data.
+    public struct ATTRIBUTES_3D { }
+}
+
+namespace FMOD.Studio
+{
+    public enum STOP_MODE { ALLOWFADEOUT, IMMEDIATE }
+
+    public class EventInstance
+    {
+        public void set3DAttributes(ATTRIBUTES_3D attributes) { }
+        public void start() { }
+        public void stop(STOP_MODE mode) { }
+    }
+
+    public class VCA
+    {
+        public void setVolume(float volume) { }
+    }
+
+    public class System
+    {
+        // No banks are loaded, so no VCA is found.
+        public void getVCAByID(global::System.Guid id, out VCA vca) { vca = null; }
+    }
+}
+
+namespace FMODUnity
+{
+    public static class RuntimeManager
+    {
+        public static FMOD.Studio.System StudioSystem { get; } = new FMOD.Studio.System();
+    }
+}
