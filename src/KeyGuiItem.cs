@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Game.View;
 using I2.Loc;
 
 public class KeyGuiItem : GameBehaviour {

@@ -5,7 +5,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Game.View;
 using I2.Loc;
 
 public class LanguageDialog : Dialog {

@@ -7,7 +7,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Game.View;
 using I2.Loc;
 
 public class LevelUpDialog : Dialog {

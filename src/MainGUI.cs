@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Game.View;
 
 public class MainGUI : GameBehaviour {
 	[SerializeField]

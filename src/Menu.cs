@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Game.View;
 
 public class Menu : Dialog {
 	[SerializeField]

@@ -10,7 +10,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using Random = Utils.Random;
 
 public class Room : BaseView
 {
@@ -317,7 +316,7 @@ public class Room : BaseView
             // multiplied on top of any flips.
             if (Game.Dangeon.Model.Type == DangeonType.Forest)
             {
-                var random = Random.NextSingle(1, 1.4f);
+                var random = Utils.Random.NextSingle(1, 1.4f);
                 obj.transform.localScale = new Vector3(obj.transform.localScale.x * random, obj.transform.localScale.y * random, obj.transform.localScale.z * random);
             }
         }
@@ -538,7 +537,7 @@ public class Room : BaseView
             // Random.Next(100) below 50 picks a barrel, otherwise a box. Index modulo each array
             // length picks the prefab and texture, so any non-negative Index is in range, and both
             // kinds go into Barrels.
-            if (Random.Next(100) < 50)
+            if (Utils.Random.Next(100) < 50)
             {
                 var barrel = CreateDangeonObject(Game.Dangeon.BarrelTemplates[barrelModel.Index % Game.Dangeon.BarrelTemplates.Length], barrelModel, 140f);
                 barrel.SetTexture(Game.Dangeon.BarrelTextures[barrelModel.Index % Game.Dangeon.BarrelTextures.Length]);
@@ -880,7 +879,7 @@ public class Room : BaseView
         {
             item.transform.SetParent(transform, false);
         }
-        item.transform.localPosition = GetBlockPosition(model.Position, item.transform) + new Vector3(0, 0, -Random.NextSingle());
+        item.transform.localPosition = GetBlockPosition(model.Position, item.transform) + new Vector3(0, 0, -Utils.Random.NextSingle());
         var scale = BlockSize / size;
         item.transform.localScale = new Vector3(scale, scale, scale);
     }
