@@ -21,13 +21,13 @@ public class Bottle : Scroll
 				return Utils.ParseColor("b3284f");
 			case(ScrollSettings.ColorType.Brown):
 				return Utils.ParseColor("914326");
-			case(ScrollSettings.ColorType.IgorRed):
+			case(ScrollSettings.ColorType.BrireraRed):
 				return Utils.ParseColor("cb1717");
-			case(ScrollSettings.ColorType.IgorYellow):
+			case(ScrollSettings.ColorType.BrireraYellow):
 				return Utils.ParseColor("f2c800");
-			case(ScrollSettings.ColorType.IgorBlue):
+			case(ScrollSettings.ColorType.BrireraBlue):
 				return Utils.ParseColor("0064eb");
-			case(ScrollSettings.ColorType.IgorGreen):
+			case(ScrollSettings.ColorType.BrireraGreen):
 				return Utils.ParseColor("0a9700");
 		}
 

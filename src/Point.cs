@@ -18,6 +18,11 @@ namespace Config
 			this.y = y;
 		}
 
+		public int sqrMagnitude
+		{
+			get { return x * x + y * y; }
+		}
+
 		public static Point operator +(Point a, Point b)
 		{
 			return new Point(a.x + b.x, a.y + b.y);
