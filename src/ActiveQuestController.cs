@@ -18,7 +18,7 @@ public class ActiveQuestController : BaseController
     /// </summary>
     private Stack<QuestSettings.Item> getStageMessages = new Stack<QuestSettings.Item>();
 
-    public ActiveQuestController(QuestModel model, bool silent)
+    public ActiveQuestController(QuestModel model, bool silent = false)
     {
         Model = model;
         // silent suppresses the started message for the stage the quest is on when the controller
@@ -53,7 +53,7 @@ public class ActiveQuestController : BaseController
         return Model.ActiveDialog == null && Model.StageIndex >= Model.Settings.Items.Count;
     }
 
-    public bool CanFailed(bool force)
+    public bool CanFailed(bool force = false)
     {
         // ignore if dialog opened
         if (Model.ActiveDialog != null)
@@ -147,7 +147,7 @@ public class ActiveQuestController : BaseController
     {
         if (Game.IsDangeon && goal.Unit != null && goal.Value > 0)
         {
-            Unit[] units = Game.Dangeon.CurrentRoom.Enemies;
+            List<Unit> units = Game.Dangeon.CurrentRoom.Enemies;
             foreach (Unit unit in units)
             {
                 if (!unit.Model.IsDead && unit.Model.UnitSettings == goal.Unit)

@@ -60,7 +60,7 @@ public class CoinsPath : GameBehaviour
     /// and 10, crediting 33, 33 and 34. A count of 0 still shows one coin but credits 0, so nothing
     /// is earned.
     /// </summary>
-    public void AddCoins(Vector3 begin, Transform endPoint, float z, int count, Currency currency, bool hidden)
+    public void AddCoins(Vector3 begin, Transform endPoint, float z, int count, Currency currency, bool hidden = false)
     {
         int sourceCount = count;
         if (count <= 0)

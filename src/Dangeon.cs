@@ -69,7 +69,7 @@ public class Dangeon : BaseView {
   /// until the first Refresh, so the indexer throws before then.
   /// </summary>
   private Room[,] rooms;
-  private Color shadowColor = "DABC7DFF".ParseColor();
+  private Color shadowColor = Utils.ParseColor("DABC7DFF");
 
   public Player Player {get; private set;}
   public Room CurrentRoom {get; set;}

@@ -196,8 +196,9 @@ public class DangeonController : BaseController
 	}
 
 	/// <summary>
-	/// With the loading screen it shows the next level's label and waits through Show, fades all
-	/// ambient and music and waits through Hide, then restarts this level's sounds. Otherwise
+	/// With the loading screen it shows the next level's label and waits while it fades in, fades
+	/// all ambient and music and waits for the player's key, then fades the screen out and
+	/// restarts this level's sounds. Otherwise
 	/// sounds stop at once. EndLevel must run before Init so the turn snapshot and layout lookup
 	/// see the settled counters and the new Level.
 	/// </summary>
@@ -216,7 +217,7 @@ public class DangeonController : BaseController
 					break;
 			}
 			Game.GUI.Loading.Complexity = Model.Complexity;
-			while (Game.GUI.Loading.Mode == Loading.ModeEnum.Show)
+			while (Game.GUI.Loading.Mode == Loading.ModeEnum.None)
 			{
 				yield return null;
 			}
@@ -224,11 +225,11 @@ public class DangeonController : BaseController
 			MusicController.FadeOut(Game.Settings.Sound.Ambient.Win);
 			MusicController.FadeOut(View.Ambient);
 			MusicController.FadeOut(View.Music);
-			while (Game.GUI.Loading.Mode == Loading.ModeEnum.Hide)
+			while (Game.GUI.Loading.Mode == Loading.ModeEnum.Show)
 			{
 				yield return null;
 			}
-			Game.GUI.Loading.Mode = Loading.ModeEnum.IdleHide;
+			Game.GUI.Loading.Mode = Loading.ModeEnum.Hide;
 			View.Ambient.Play();
 			View.Music.Play();
 		}

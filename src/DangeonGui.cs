@@ -166,7 +166,7 @@ public class DangeonGui : GameBehaviour
             currentScroll.Hide();
         }
 
-        ScrollWindow scroll = GetInstance<ScrollWindow>(scrollWindowTemplate);
+        ScrollWindow scroll = DynamicBehaviour.GetInstance<ScrollWindow>(scrollWindowTemplate);
         scroll.transform.SetParent(scrollWindow.transform, false);
         scroll.Show(slot.transform.position - scrollWindow.transform.localPosition, slot);
         currentScroll = scroll;

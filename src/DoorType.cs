@@ -1,8 +1,9 @@
 /// <summary>
-/// Door kinds: an ordinary door or an exit.
+/// Door kinds: an ordinary door, an exit, or a closed door that stands as a wall.
 /// </summary>
 public enum DoorType
 {
     Door,
-    Exit
+    Exit,
+    None
 }

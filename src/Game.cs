@@ -611,7 +611,7 @@ public class Game : GameBehaviour
             GUI.Loading.Text = loadText;
             GUI.Loading.Complexity = complexity;
 
-            while (GUI.Loading.Mode == LoadScreenMode.None)
+            while (GUI.Loading.Mode == Loading.ModeEnum.None)
                 yield return null;
         }
         
@@ -629,7 +629,7 @@ public class Game : GameBehaviour
 
         if (showLoadScreen)
         {
-            while (GUI.Loading.Mode == LoadScreenMode.Show)
+            while (GUI.Loading.Mode == Loading.ModeEnum.Show)
                 yield return null;
         }
 
@@ -649,7 +649,7 @@ public class Game : GameBehaviour
             QuestSystem.DoActions();
 
         if (showLoadScreen)
-            GUI.Loading.Mode = LoadScreenMode.Hide;
+            GUI.Loading.Mode = Loading.ModeEnum.Hide;
 
         isViewChanging = false;
     }

@@ -637,7 +637,7 @@ public class HeroDialogSlot : GameBehaviour
     /// <param name="item">Предмет для установки</param>
     /// <param name="fade">Плавно скрыть старый и показать новый предмет</param>
     /// <param name="zipItems">Передается при снятии предмета с героя</param>
-    public void SetItem(ItemModel item, bool fade, bool zipItems = true)
+    public void SetItem(ItemModel item, bool fade = true, bool zipItems = true)
     {
         // Only a change to an equipped item counts toward the achievement check.
         bool heroChanged = false;
@@ -833,7 +833,7 @@ public class HeroDialogSlot : GameBehaviour
     /// <param name="newItem">Предмет для проверки</param>
     /// <param name="withMessages">Показывать сообщения о причине отказа</param>
     /// <returns></returns>
-    public bool CheckNewSlotItem(ItemModel newItem, bool withMessages)
+    public bool CheckNewSlotItem(ItemModel newItem, bool withMessages = false)
     {
         // newItem may be null, which means this slot would become empty. SwapSlots calls this once
         // for each side of a swap.
@@ -1259,7 +1259,7 @@ public class HeroDialogSlot : GameBehaviour
     /// Runs only if the slot may be left empty, which reuses the dungeon health and turn checks and
     /// the bag and belt rules. The dialog closes whenever the check passes.
     /// </summary>
-    public void Drop( bool fade)
+    public void Drop( bool fade = true)
 	{
 		if (CheckNewSlotItem( null, true))
 		{

@@ -248,9 +248,9 @@ public class HeroInfo: GameBehaviour {
 			unit.IsShadowEnabled = isShadowEnabled;
 		}
 		if (heroModel != null) {
-			// Idle hides the whole group; any other mode first zeroes all three icons, then shows
+			// None hides the whole group; any other mode first zeroes all three icons, then shows
 			// the one matching the mode.
-			if (heroModel.FlagMode == HeroModel.FlagModeEnum.Idle) {
+			if (heroModel.FlagMode == HeroModel.FlagModeEnum.None) {
 				flagGroup.alpha = 0;
 			} else {
 				flagGroup.alpha = 1;

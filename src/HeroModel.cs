@@ -786,7 +786,7 @@ public class HeroModel
         }
     }
     
-    public void Earn(Price price, bool withEvent)
+    public void Earn(Price price, bool withEvent = true)
     {
         switch (price.Currency)
         {

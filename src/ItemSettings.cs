@@ -51,6 +51,14 @@ public class ItemSettings : BaseSettings
         }
     }
 
+    public static class Rarity
+    {
+        /// <summary>
+        /// The stored rarity types: a slot that is skipped, rolled by chance, or fixed.
+        /// </summary>
+        public enum TypeEnum { None, Chance, Fix }
+    }
+
     [Serializable]
     public class PricesList
     {

@@ -252,12 +252,18 @@ public class Loading : GameBehaviour {
 
     float continueTicks;
 
-    public int Mode {
+    /// <summary>
+    /// The overlay's modes: fading in, shown until a key is pressed, and fading out once set to
+    /// Hide.
+    /// </summary>
+    public enum ModeEnum { None, Show, Hide = 3 }
+
+    public ModeEnum Mode {
         get {
-            return mode;
+            return (ModeEnum)mode;
         }
         set {
-            mode = value;
+            mode = (int)value;
         }
     }
 

@@ -73,7 +73,7 @@ public class RarityChancesList
 					// Chance rolls the slot, Fix ends the search with a fixed result, and anything
 					// else skips it; with neither a hit nor a Fix the result is null, not
 					// Rarities[0].
-					var type = itemSettings.RarityPerComplex.GetRarityType(complexity, i);
+					var type = (ItemSettings.Rarity.TypeEnum)itemSettings.RarityPerComplex.GetRarityType(complexity, i);
 					if (type == ItemSettings.Rarity.TypeEnum.Chance)
 					{
 						if (Utils.Random.Next(0, 100) < chances[i])

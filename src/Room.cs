@@ -590,7 +590,7 @@ public class Room : BaseView
     public Item AddItem(ItemModel model)
     {
         var npc = CreateDangeonObject(model.TemplateSettings.Template, model, 140f);
-        npc.Controller = new Controllers.ItemController(npc);
+        npc.Controller = new ItemController(npc);
         return npc;
     }
 

@@ -113,7 +113,7 @@ public class RoomController : BaseController
 			// торкались двери
 			foreach (var door in Model[st])
 			{
-				if ((door is DoorModel) && (door as DoorModel).Type == DoorModel.DoorType.Closed)
+				if ((door is DoorModel) && (door as DoorModel).Type == DoorType.None)
 				{
 					return true;
 				}
@@ -152,7 +152,7 @@ public class RoomController : BaseController
 			if (!teleport)
 			{
 				DoorModel closeDoor = GetDoor(st);
-				if (closeDoor != null && closeDoor.Type == DoorModel.DoorType.Closed)
+				if (closeDoor != null && closeDoor.Type == DoorType.None)
 				{
 					steps = Game.Dangeon.Player.Controller.GetPath(DoorModel.GetAccessPoint(closeDoor, Model.Width, Model.Height));
 					steps.Add(st);

@@ -33,7 +33,7 @@ public class Scroll : Item
 					var action = scroll.GetComponent<ScrollAction>();
 					// A bottle kept as a hero item keeps its existing sprite, and every other case
 					// shows the settings sprite.
-					if (!action.IsBottle || this.Type != Item.ItemType.Hero)
+					if (!action.IsBottle || this.Type != ItemViewType.HeroDialog)
 					{
 						spriteRenderer.sprite = scroll.Sprite;
 					}

@@ -1925,7 +1925,7 @@ public class UnitController : BaseController
         // A quest goal that reacts to the test move event marks the walk to stop after this step.
         ev = GoalEvent.TestPlayerMove();
         Game.QuestSystem.DoGoalEvent(ev);
-        if (ev.Result != GoalResult.None)
+        if (ev.Result != 0)
         {
             needExit = true;
         }

@@ -282,6 +282,7 @@ namespace UnityEngine
         void Rebase() { startNormalized = NormalizedTime; startTime = Time.time; }
 
         public float speed { get { return rate; } set { Rebase(); rate = value; } }
+        public static int StringToHash(string name) { return name.GetHashCode(); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state, NormalizedTime, stateLength); }
         /// <summary>Transitions are instant, so there is never a next state.</summary>
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
