@@ -1,6 +1,6 @@
-// Stand-in for Unity's static services: Time, Debug, Application, Screen, Input, Cursor, Graphics,
-// Resources and SceneManager. Time and Input advance once a frame (Engine.Frame); the host feeds
-// keys, assets and scene builders; drawing calls are no-ops.
+// Stand-in for Unity's static services: Time, Debug, Application, Screen, Input, Cursor, Graphics
+// and SceneManager (Resources is in Resources.cs). Time and Input advance once a frame
+// (Engine.Frame); the host feeds keys and scene builders; drawing calls are no-ops.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -113,18 +113,6 @@ namespace UnityEngine
         public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix) { }
     }
 
-    /// <summary>The assets under a Resources folder: the host adds them by path.</summary>
-    public static class Resources
-    {
-        static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-        public static void Add(string path, Object asset) { assets[path] = asset; }
-        public static T Load<T>(string path) where T : Object { return assets.TryGetValue(path, out var a) ? a as T : null; }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return assets.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool allowSceneActivation { get; set; } = true;
@@ -141,7 +129,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (Serialized(f)) f.SetValue(dst, Copy(f.GetValue(src), map));
         }
-        static bool Serialized(FieldInfo f)
+        internal static bool Serialized(FieldInfo f)
         {
             return !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !typeof(Delegate).IsAssignableFrom(f.FieldType);
         }
