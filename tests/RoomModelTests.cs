@@ -6,7 +6,7 @@ public class RoomModelTests
     [Fact]
     public void ADoorBlocksAllButThePlayerAndSightRunsOnlyAlongFreeLines()
     {
-        var room = new RoomModel(new Point(0, 0), null, new WallsGenerateParams(1, 0));
+        var room = new RoomModel(new Point(0, 0), null, new WallsGenerateParams(0, 0));
         room.AddDoor(new DoorModel(new Point(3, 2), DoorType.Door));
 
         Assert.True(room.CheckCollision(null, new Point(3, 2)));

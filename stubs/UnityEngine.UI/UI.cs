@@ -16,7 +16,9 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public Material material { get; set; }
+        Material mat;
+        /// <summary>Unity's default UI material until one is set.</summary>
+        public Material material { get { return mat ?? (mat = new Material(Shader.Find("UI/Default"))); } set { mat = value; } }
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }

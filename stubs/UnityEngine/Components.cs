@@ -104,6 +104,8 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
+        /// <summary>As in Unity, a sprite renderer starts with the default sprite material.</summary>
+        public SpriteRenderer() { sharedMaterial = new Material(Shader.Find("Sprites/Default")); }
         [field: SerializeField] public Sprite sprite { get; set; }
         [field: SerializeField] public Color color { get; set; } = Color.white;
         [field: SerializeField] public bool flipX { get; set; }

@@ -70,9 +70,9 @@ namespace UnityEngine
             foreach (var c in go.components.ToArray())
             {
                 if (c.destroyed) continue;
-                if (awoken.Add(c)) Call(c, "Awake", null);
+                if (awoken.Add(c)) Message(c, "Awake");
                 if (!go.activeInHierarchy) return;
-                if (Enabled(c) && !c.destroyed && enabledCalled.Add(c)) Call(c, "OnEnable", null);
+                if (Enabled(c) && !c.destroyed && enabledCalled.Add(c)) Message(c, "OnEnable");
             }
             foreach (Transform child in go.transform)
                 if (child.gameObject.selfActive) Wake(child.gameObject);
@@ -86,27 +86,27 @@ namespace UnityEngine
         }
         static void Disable(Component c)
         {
-            if (enabledCalled.Remove(c)) Call(c, "OnDisable", null);
+            if (enabledCalled.Remove(c)) Message(c, "OnDisable");
             if (c is MonoBehaviour m) StopCoroutines(m);
         }
 
         internal static void ComponentAdded(Component c)
         {
             if (!c.gameObject.activeInHierarchy) return;
-            if (awoken.Add(c)) Call(c, "Awake", null);
-            if (Enabled(c) && c.gameObject.activeInHierarchy && enabledCalled.Add(c)) Call(c, "OnEnable", null);
+            if (awoken.Add(c)) Message(c, "Awake");
+            if (Enabled(c) && c.gameObject.activeInHierarchy && enabledCalled.Add(c)) Message(c, "OnEnable");
         }
         internal static void EnabledChanged(Behaviour b)
         {
             if (b.gameObject == null || !b.gameObject.activeInHierarchy) return;
-            if (b.enabled) { if (awoken.Add(b)) Call(b, "Awake", null); if (enabledCalled.Add(b)) Call(b, "OnEnable", null); }
+            if (b.enabled) { if (awoken.Add(b)) Message(b, "Awake"); if (enabledCalled.Add(b)) Message(b, "OnEnable"); }
             else Disable(b);
         }
         internal static void ComponentDestroyed(Component c, bool wasActive)
         {
             if (c.destroyed) return;
             Disable(c);
-            if (awoken.Remove(c)) Call(c, "OnDestroy", null);
+            if (awoken.Remove(c)) Message(c, "OnDestroy");
             started.Remove(c);
             invokes.RemoveAll(i => i.target == c);
         }
@@ -152,6 +152,8 @@ namespace UnityEngine
             foreach (var c in go.components) if (c is MonoBehaviour) list.Add(c);
             foreach (Transform t in go.transform) Collect(t.gameObject, list);
         }
+        /// <summary>Sends one of the engine's messages (Awake, OnEnable...); as in Unity, an exception is logged and the rest go on.</summary>
+        static void Message(Component c, string method) { Guard(() => Call(c, method, null)); }
         static void Guard(Action a)
         {
             try { a(); }

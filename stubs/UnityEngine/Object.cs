@@ -99,6 +99,7 @@ namespace UnityEngine
             var go = new GameObject(source.name, true);
             go.selfActive = source.selfActive; go.tag = source.tag; go.layer = source.layer;
             map[source] = go;
+            if (source.transform is RectTransform) go.AddComponentRaw(typeof(RectTransform));
             map[source.transform] = go.transform;
             go.transform.CopyLocal(source.transform);
             foreach (var comp in source.components)
@@ -220,9 +221,10 @@ namespace UnityEngine
                 if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
         }
+        /// <summary>The object searched from counts by its own active flag, so a dialog that has just hidden itself still finds its parts.</summary>
         internal IEnumerable<Component> GetComponentsInChildren(Type t, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy && !(transform.parent == null && selfActive)) yield break;
+            if (!includeInactive && !selfActive) yield break;
             foreach (var c in components.ToArray())
                 if (!c.destroyed && t.IsInstanceOfType(c)) yield return c;
             foreach (Transform child in transform)

@@ -21,6 +21,12 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
+        /// <summary>The game's own components are in Assembly-CSharp, which the player always loads.</summary>
+        static Resources()
+        {
+            try { Assembly.Load("Assembly-CSharp"); } catch (FileNotFoundException) { }
+        }
+
         public static void Add(string path, Object asset) { assets[path] = asset; }
         public static T Load<T>(string path) where T : Object { return As<T>(Find(path)); }
         public static T[] LoadAll<T>(string path) where T : Object
@@ -64,6 +70,7 @@ namespace UnityEngine
             foreach (string key in data.Keys)
             {
                 if (key == "active") go.selfActive = (bool)data[key];
+                else if (key == "tag") go.tag = (string)data[key];
                 else if (key == "children")
                     foreach (string child in data[key].Keys)
                     {
@@ -101,7 +108,7 @@ namespace UnityEngine
         {
             for (var t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.Name == name && Serializer.Serialized(f)) return f;
+                    if ((f.Name == name || f.Name == "<" + name + ">k__BackingField") && Serializer.Serialized(f)) return f;
             return null;
         }
 
