@@ -1,29 +1,167 @@
 // The game's start on the console: the host's part of Unity's player. It builds the scene that the
 // code loads by build index from its file in Resources/Scenes (the scene's objects as one prefab,
-// components and wired fields as a scene file holds them) and runs Engine frames; Debug.Log prints to
+// components and wired fields as a scene file holds them), runs Engine frames and plays the player's
+// input from a plain script; Debug.Log, scene loads and dialogs opening and closing print to
 // standard output.
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 public static class Start
 {
     static readonly string[] scenes = { "Splash", "Loading", "Game", "Comics" };
+    static List<Dialog> openDialogs = new List<Dialog>();
 
     /// <summary>
-    /// Runs the given number of frames (700 by default: the splash and the loading scene) from the
-    /// given scene (0 by default); 1 when the game logged an exception.
+    /// Plays an input script (a file, or "-" for standard input) or runs a number of frames (700 by
+    /// default: the splash and the loading scene) from the given scene (0 by default), then quits the
+    /// player; 1 when the game logged an exception.
     /// </summary>
     public static int Main(string[] args)
     {
-        int frames = args.Length > 0 ? int.Parse(args[0]) : 700, errors = 0;
-        Engine.Error += e => errors++;
+        int errors = 0;
+        openDialogs.Clear();
+        Action<Exception> count = e => errors++;
+        Engine.Error += count;
         SceneManager.Builder = Build;
         SceneManager.LoadScene(args.Length > 1 ? int.Parse(args[1]) : 0);
-        for (int i = 0; i < frames && !Application.isQuitting; i++)
-            Engine.Frame();
+        string script = args.Length > 0 ? args[0] : "700";
+        var lines = int.TryParse(script, out int frames) ? new[] { "frames " + frames } : (script == "-" ? Console.In.ReadToEnd() : File.ReadAllText(script)).Split('\n');
+        foreach (var line in lines)
+            if (!Application.isQuitting) Play(line.Trim());
+        if (Application.isQuitting)
+            Debug.Log("The game quits");
         LogDangeon();
+        Engine.Quit();
+        Engine.Error -= count;
         return errors == 0 ? 0 : 1;
+    }
+
+    /// <summary>
+    /// One line of the input script: frames N, key K (pressed for one frame), press K, release K,
+    /// pointer X Y, click PATH, drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, error TEXT, quit; # starts a comment.
+    /// </summary>
+    static void Play(string line)
+    {
+        var words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#"))
+            return;
+        string arg = words.Length > 1 ? words[1] : "", rest = words.Length > 2 ? words[2] : "";
+        switch (words[0])
+        {
+            case "frames": Frames(int.Parse(arg)); break;
+            case "key": Input.SetKey(arg, true); Frames(1); Input.SetKey(arg, false); Frames(1); break;
+            case "press": Input.SetKey(arg, true); Frames(1); break;
+            case "release": Input.SetKey(arg, false); Frames(1); break;
+            case "pointer": Input.mousePosition = new Vector3(float.Parse(arg), float.Parse(rest), 0f); Frames(1); break;
+            case "click": var target = Find(arg); Engine.Guard(() => Click(target)); Frames(1); break;
+            case "drag": var (from, to) = (Find(arg), Find(rest)); Engine.Guard(() => Drag(from, to)); Frames(1); break;
+            case "type": Find(arg).GetComponent<InputField>().text = rest; Frames(1); break;
+            case "slide": var slider = Find(arg).GetComponent<Slider>(); Engine.Guard(() => slider.value = float.Parse(rest)); Frames(1); break;
+            case "show": Show(Find(arg)); break;
+            case "error": Debug.LogException(new Exception(line.Substring(6))); Frames(1); break;
+            case "quit": Application.Quit(); break;
+            default: throw new InvalidDataException("Unknown input: " + line);
+        }
+    }
+
+    static GameObject Find(string path)
+    {
+        var go = GameObject.Find(path);
+        if (go == null)
+            throw new InvalidDataException("No active object " + path);
+        return go;
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count && !Application.isQuitting; i++)
+        {
+            Engine.Frame();
+            var open = Dialog.OpenDialogs.Where(d => d != null).ToList();
+            foreach (var d in open.Except(openDialogs))
+                Debug.Log("Dialog " + d.name + " opened");
+            foreach (var d in openDialogs.Except(open))
+                Debug.Log("Dialog " + d.name + " closed");
+            openDialogs = open;
+        }
+    }
+
+    static PointerEventData Pointer(GameObject over, GameObject press)
+    {
+        return new PointerEventData { pointerCurrentRaycast = new RaycastResult { gameObject = over }, pointerPressRaycast = new RaycastResult { gameObject = press } };
+    }
+
+    /// <summary>Whether a raycast reaches the object: no canvas group over it blocks raycasts, up to one that ignores its parents.</summary>
+    static bool Hit(GameObject target)
+    {
+        for (var t = target.transform; t != null; t = t.parent)
+        {
+            var group = t.GetComponent<CanvasGroup>();
+            if (group != null && group.enabled && !group.blocksRaycasts)
+                return false;
+            if (group != null && group.enabled && group.ignoreParentGroups)
+                break;
+        }
+        return true;
+    }
+
+    /// <summary>Presses and releases the pointer on the object, as Unity's input module does: down, up, then click.</summary>
+    static void Click(GameObject target)
+    {
+        if (!Hit(target))
+        {
+            Debug.Log(target.name + " takes no clicks now");
+            return;
+        }
+        var data = Pointer(target, target);
+        var pressed = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
+        data.clickCount = 1;
+        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
+    }
+
+    /// <summary>Presses on one object, drags the pointer over the other and releases it there.</summary>
+    static void Drag(GameObject from, GameObject to)
+    {
+        var data = Pointer(from, from);
+        var pressed = ExecuteEvents.ExecuteHierarchy(from, data, ExecuteEvents.pointerDownHandler);
+        var dragged = ExecuteEvents.GetEventHandler<IDragHandler>(from);
+        ExecuteEvents.Execute(dragged, data, ExecuteEvents.beginDragHandler);
+        Frames(1);
+        var start = Camera.main.WorldToScreenPoint(from.transform.position);
+        data.pressPosition = start;
+        data.position = Camera.main.WorldToScreenPoint(to.transform.position);
+        if ((data.position - data.pressPosition).magnitude < 10f)
+            data.position = new Vector2(start.x + 10f, start.y);
+        data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
+        ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
+        Frames(1);
+        ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.ExecuteHierarchy(to, data, ExecuteEvents.dropHandler);
+        ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
+    }
+
+    /// <summary>Prints what the object's widgets show.</summary>
+    static void Show(GameObject go)
+    {
+        var values = new List<string>();
+        foreach (var c in go.GetComponents<Component>())
+            switch (c)
+            {
+                case Text t: values.Add("text \"" + t.text + "\""); break;
+                case Slider s: values.Add("value " + s.value); break;
+                case InputField f: values.Add("text \"" + f.text + "\""); break;
+                case CheckBox b: values.Add(b.IsChecked ? "checked" : "not checked"); break;
+                case Dialog d: values.Add(d.IsOpen ? "open" : "closed"); break;
+            }
+        Debug.Log(go.name + ": " + string.Join(", ", values));
     }
 
     static void Build(int index)

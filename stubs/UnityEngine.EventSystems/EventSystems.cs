@@ -1,6 +1,8 @@
-// Stand-in for Unity's UnityEngine.EventSystems: pointer event data, the handler interfaces and
-// the EventSystem (no input module: nothing is hit by a raycast).
+// Stand-in for Unity's UnityEngine.EventSystems: pointer event data, the handler interfaces,
+// ExecuteEvents and the EventSystem. There is no input module: the host sends the pointer events to
+// the object that its input names, and a raycast hits that object and its parents.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.EventSystems
 {
@@ -32,11 +34,58 @@ namespace UnityEngine.EventSystems
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
 
+    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+
+    /// <summary>Sends an event to the enabled handlers on an object, or on the nearest parent that has one.</summary>
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T>(T handler, BaseEventData eventData);
+        public static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, e) => h.OnPointerDown((PointerEventData)e);
+        public static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, e) => h.OnPointerUp((PointerEventData)e);
+        public static readonly EventFunction<IPointerClickHandler> pointerClickHandler = (h, e) => h.OnPointerClick((PointerEventData)e);
+        public static readonly EventFunction<IPointerEnterHandler> pointerEnterHandler = (h, e) => h.OnPointerEnter((PointerEventData)e);
+        public static readonly EventFunction<IPointerExitHandler> pointerExitHandler = (h, e) => h.OnPointerExit((PointerEventData)e);
+        public static readonly EventFunction<IBeginDragHandler> beginDragHandler = (h, e) => h.OnBeginDrag((PointerEventData)e);
+        public static readonly EventFunction<IDragHandler> dragHandler = (h, e) => h.OnDrag((PointerEventData)e);
+        public static readonly EventFunction<IEndDragHandler> endDragHandler = (h, e) => h.OnEndDrag((PointerEventData)e);
+        public static readonly EventFunction<IDropHandler> dropHandler = (h, e) => h.OnDrop((PointerEventData)e);
+
+        static T[] Handlers<T>(GameObject target) where T : IEventSystemHandler
+        {
+            return target == null ? new T[0] : target.GetComponents<T>().Where(h => !(h is Behaviour b) || b.isActiveAndEnabled).ToArray();
+        }
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            var handlers = Handlers<T>(target);
+            foreach (var h in handlers) functor(h, eventData);
+            return handlers.Length > 0;
+        }
+        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            for (var t = root == null ? null : root.transform; t != null; t = t.parent)
+                if (Handlers<T>(t.gameObject).Length > 0) return t.gameObject;
+            return null;
+        }
+        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
+        {
+            var target = GetEventHandler<T>(root);
+            Execute(target, eventData, callbackFunction);
+            return target;
+        }
+    }
+
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; private set; }
         void OnEnable() { current = this; }
         void OnDisable() { if (current == this) current = null; }
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { raycastResults.Clear(); }
+        /// <summary>The object that the host put the pointer over, then its parents.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+            raycastResults.Clear();
+            var hit = eventData.pointerCurrentRaycast.gameObject;
+            for (var t = hit == null ? null : hit.transform; t != null; t = t.parent)
+                if (t.gameObject.activeInHierarchy) raycastResults.Add(new RaycastResult { gameObject = t.gameObject });
+        }
     }
 }

@@ -282,6 +282,8 @@ namespace UnityEngine
 
         float NormalizedTime { get { return startNormalized + (Time.time - startTime) * rate / stateLength; } }
         void Rebase() { startNormalized = NormalizedTime; startTime = Time.time; }
+        /// <summary>As in Unity, an enabled animator starts its state from the beginning.</summary>
+        void OnEnable() { startNormalized = 0f; startTime = Time.time; }
 
         public float speed { get { return rate; } set { Rebase(); rate = value; } }
         public static int StringToHash(string name) { return name.GetHashCode(); }

@@ -48,7 +48,7 @@ namespace UnityEngine
         /// <summary>The folder for saves; the host may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "persistent");
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isQuitting { get; private set; }
+        public static bool isQuitting { get; internal set; }
         public static void Quit() { isQuitting = true; }
     }
 
@@ -62,7 +62,13 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1024;
         public static int height { get; set; } = 768;
-        public static bool fullScreen { get; set; }
+        static string ModeFile { get { return Path.Combine(Application.persistentDataPath, "screen.txt"); } }
+        /// <summary>As Unity's player does, the window mode is kept for the next start.</summary>
+        public static bool fullScreen
+        {
+            get { return File.Exists(ModeFile) && File.ReadAllText(ModeFile) == "full screen"; }
+            set { Directory.CreateDirectory(Application.persistentDataPath); File.WriteAllText(ModeFile, value ? "full screen" : "window"); }
+        }
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }

@@ -119,6 +119,14 @@ namespace UnityEngine
             foreach (var go in roots.ToArray()) if (!go.dontDestroy) go.DestroyNow();
         }
 
+        /// <summary>The player closes: OnApplicationQuit to every running behaviour, then every object is destroyed.</summary>
+        public static void Quit()
+        {
+            foreach (var c in Behaviours()) if (Runs(c)) Message(c, "OnApplicationQuit");
+            foreach (var go in roots.ToArray()) go.DestroyNow();
+            Application.isQuitting = false;
+        }
+
         public static void Frame()
         {
             BeforeFrame?.Invoke();
@@ -154,7 +162,8 @@ namespace UnityEngine
         }
         /// <summary>Sends one of the engine's messages (Awake, OnEnable...); as in Unity, an exception is logged and the rest go on.</summary>
         static void Message(Component c, string method) { Guard(() => Call(c, method, null)); }
-        static void Guard(Action a)
+        /// <summary>Runs the game's code for a message or an input event: an exception is logged and raises Error.</summary>
+        public static void Guard(Action a)
         {
             try { a(); }
             catch (Exception e)

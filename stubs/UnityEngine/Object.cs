@@ -242,13 +242,17 @@ namespace UnityEngine
             foreach (var c in GetComponentsInChildren(typeof(MonoBehaviour), false).ToArray()) Engine.Call(c, method, value);
         }
 
+        /// <summary>The active object of that name; a path "A/B/C" names the child B/C of an object A.</summary>
         public static GameObject Find(string path)
         {
+            int slash = path.IndexOf('/');
+            string name = slash < 0 ? path : path.Substring(0, slash);
             foreach (var root in Engine.Roots())
             {
                 if (!root.activeInHierarchy) continue;
-                var t = root.name == path ? root.transform : FindDeep(root.transform, path);
-                if (t != null) return t.gameObject;
+                var t = root.name == name ? root.transform : FindDeep(root.transform, name);
+                if (t != null && slash >= 0) t = t.Find(path.Substring(slash + 1));
+                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
         }
@@ -275,7 +279,7 @@ namespace UnityEngine
             if (destroyed) return;
             foreach (Transform child in transform.Children().ToArray()) child.gameObject.DestroyNow();
             bool was = activeInHierarchy;
-            foreach (var c in components.ToArray()) Engine.ComponentDestroyed(c, was);
+            foreach (var c in components.ToArray()) { Engine.ComponentDestroyed(c, was); c.destroyed = true; }
             destroyed = true;
             transform.SetParentRaw(null);
             Engine.Unregister(this);
