@@ -38,6 +38,7 @@ public static class Start
         if (Application.isQuitting)
             Debug.Log("The game quits");
         LogDangeon();
+        LogVillage();
         Engine.Quit();
         Engine.Error -= count;
         return errors == 0 ? 0 : 1;
@@ -45,7 +46,7 @@ public static class Start
 
     /// <summary>
     /// One line of the input script: frames N, key K (pressed for one frame), press K, release K,
-    /// pointer X Y, click PATH, drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, error TEXT, quit; # starts a comment.
+    /// pointer X Y, click PATH, drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, error TEXT, quit; # starts a comment.
     /// </summary>
     static void Play(string line)
     {
@@ -65,6 +66,7 @@ public static class Start
             case "type": Find(arg).GetComponent<InputField>().text = rest; Frames(1); break;
             case "slide": var slider = Find(arg).GetComponent<Slider>(); Engine.Guard(() => slider.value = float.Parse(rest)); Frames(1); break;
             case "show": Show(Find(arg)); break;
+            case "hero": LogHero(); break;
             case "error": Debug.LogException(new Exception(line.Substring(6))); Frames(1); break;
             case "quit": Application.Quit(); break;
             default: throw new InvalidDataException("Unknown input: " + line);
@@ -172,6 +174,25 @@ public static class Start
             Debug.Log("Scene " + index + " is not built by the start yet");
         else
             Object.Instantiate(scene).name = scene.name;
+    }
+
+    /// <summary>Logs the current hero: level, experience, money, stats, and the items worn, in the bag and on the belt.</summary>
+    static void LogHero()
+    {
+        var hero = Game.Model.CurrentHero;
+        Func<IEnumerable<ItemModel>, string> items = list => "[" + string.Join(", ", list.Select(i => i == null ? "-"
+            : i.ItemSettings.name + (i.RaritySettings != null ? " " + i.RaritySettings.name : "") + (i.HasStrength ? " " + i.Strength + "/" + i.MaximumStrength : ""))) + "]";
+        Debug.Log("Hero " + hero.HeroSettings.name + " level " + hero.Level + ", XP " + hero.XP + "/" + hero.MaximumXP + ", gold " + hero.Gold + ", power " + hero.Power
+            + ", attack " + hero.Attack + ", health " + hero.Health + "/" + hero.HealthMaximum + ", worn " + items(hero.HeroItems) + ", bag " + items(hero.BagItems)
+            + ", belt " + items(hero.ToolItems));
+    }
+
+    /// <summary>Logs the buildings of the village on screen, locked or open.</summary>
+    static void LogVillage()
+    {
+        if (Game.Village == null || !Game.IsVillage)
+            return;
+        Debug.Log("Village: " + string.Join(", ", Game.Village.Buildings.Select(b => b.name + (b.Model.IsLock ? " locked" : " open"))));
     }
 
     /// <summary>Logs the rooms of the dungeon on screen and the objects in each.</summary>

@@ -157,6 +157,7 @@ namespace UnityEngine
     /// Keeps its module settings and whether it plays; no particles are simulated, so a system is
     /// alive exactly while it plays (from Play until Stop).
     /// </summary>
+    [RequireComponent(typeof(ParticleSystemRenderer))]
     public sealed class ParticleSystem : Component
     {
         public struct MinMaxCurve

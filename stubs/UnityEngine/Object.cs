@@ -84,13 +84,20 @@ namespace UnityEngine
 
         static GameObject CloneGameObject(GameObject source, Transform parent, bool worldStays)
         {
-            var map = new Dictionary<Object, Object>();
-            var clone = CopyTree(source, map);
+            var clone = CopyAsset(source);
             clone.name = source.name + "(Clone)";
-            foreach (var pair in map)
-                if (pair.Key is Component src) Serializer.CopyFields(src, (Component)pair.Value, map);
             clone.transform.SetParent(parent, worldStays);
             Engine.Activate(clone);
+            return clone;
+        }
+
+        /// <summary>A copy that is not yet in any scene, as a prefab placed inside another prefab is.</summary>
+        internal static GameObject CopyAsset(GameObject source)
+        {
+            var map = new Dictionary<Object, Object>();
+            var clone = CopyTree(source, map);
+            foreach (var pair in map)
+                if (pair.Key is Component src) Serializer.CopyFields(src, (Component)pair.Value, map);
             return clone;
         }
 
@@ -103,7 +110,8 @@ namespace UnityEngine
             map[source.transform] = go.transform;
             go.transform.CopyLocal(source.transform);
             foreach (var comp in source.components)
-                if (!(comp is Transform)) map[comp] = go.AddComponentRaw(comp.GetType());
+                if (!(comp is Transform))
+                    map[comp] = go.components.FirstOrDefault(c => c.GetType() == comp.GetType() && !map.ContainsValue(c)) ?? go.AddComponentRaw(comp.GetType());
             foreach (Transform child in source.transform)
                 CopyTree(child.gameObject, map).transform.SetParent(go.transform, false);
             return go;

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Resources: the assets under the Resources folder that ships beside the
 // program, one JSON file (read with LitJson) per prefab, read on first use. A prefab file is an
 // object whose keys are its components' type names, each with its serialized fields, plus
-// "children" (child name -> prefab object) and "active". A field that references an asset holds
+// "children" (child name -> prefab object) and "active"; a child with "prefab": path is a copy of that
+// prefab, and its other keys override the copy's fields. A field that references an asset holds
 // its path ("Settings/Items/Sword"), or "./Child/Path" for an object inside the same prefab;
 // art that has no file there is a blank placeholder.
 using System;
@@ -71,10 +72,13 @@ namespace UnityEngine
             {
                 if (key == "active") go.selfActive = (bool)data[key];
                 else if (key == "tag") go.tag = (string)data[key];
+                else if (key == "prefab") continue;
                 else if (key == "children")
                     foreach (string child in data[key].Keys)
                     {
-                        var c = new GameObject(child, true);
+                        var prefab = data[key][child].Keys.Contains("prefab") ? (GameObject)Find((string)data[key][child]["prefab"]) : null;
+                        var c = prefab != null ? Object.CopyAsset(prefab) : new GameObject(child, true);
+                        c.name = child;
                         c.transform.SetParent(go.transform, false);
                         Build(c, data[key][child], filled);
                     }

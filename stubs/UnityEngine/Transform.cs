@@ -10,9 +10,9 @@ namespace UnityEngine
     {
         Transform parentT;
         readonly List<Transform> children = new List<Transform>();
-        public Vector3 localPosition { get; set; }
+        [field: SerializeField] public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
+        [field: SerializeField] public Vector3 localScale { get; set; } = Vector3.one;
         public bool hasChanged { get; set; }
 
         internal void CopyLocal(Transform o) { localPosition = o.localPosition; localRotation = o.localRotation; localScale = o.localScale; CopyRect(o); }
