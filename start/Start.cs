@@ -17,6 +17,7 @@ public static class Start
 {
     static readonly string[] scenes = { "Splash", "Loading", "Game", "Comics" };
     static List<Dialog> openDialogs = new List<Dialog>();
+    static List<FlowMessage> messages = new List<FlowMessage>();
 
     /// <summary>
     /// Plays an input script (a file, or "-" for standard input) or runs a number of frames (700 by
@@ -27,6 +28,7 @@ public static class Start
     {
         int errors = 0;
         openDialogs.Clear();
+        messages.Clear();
         Action<Exception> count = e => errors++;
         Engine.Error += count;
         SceneManager.Builder = Build;
@@ -92,6 +94,10 @@ public static class Start
             foreach (var d in openDialogs.Except(open))
                 Debug.Log("Dialog " + d.name + " closed");
             openDialogs = open;
+            var shown = Object.FindObjectsOfType<FlowMessage>().ToList();
+            foreach (var m in shown.Except(messages))
+                Debug.Log("Message \"" + m.Text + "\"");
+            messages = shown;
         }
     }
 
@@ -129,7 +135,7 @@ public static class Start
         ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
     }
 
-    /// <summary>Presses on one object, drags the pointer over the other and releases it there.</summary>
+    /// <summary>Presses on one object, drags the pointer over the other (two moves: the drag starts, then reaches it) and releases it there.</summary>
     static void Drag(GameObject from, GameObject to)
     {
         var data = Pointer(from, from);
@@ -143,14 +149,17 @@ public static class Start
         if ((data.position - data.pressPosition).magnitude < 10f)
             data.position = new Vector2(start.x + 10f, start.y);
         data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
-        ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
-        Frames(1);
+        for (int i = 0; i < 2; i++)
+        {
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
+            Frames(1);
+        }
         ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
         ExecuteEvents.ExecuteHierarchy(to, data, ExecuteEvents.dropHandler);
         ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
     }
 
-    /// <summary>Prints what the object's widgets show.</summary>
+    /// <summary>Prints what the object's widgets or item slot show.</summary>
     static void Show(GameObject go)
     {
         var values = new List<string>();
@@ -162,6 +171,7 @@ public static class Start
                 case InputField f: values.Add("text \"" + f.text + "\""); break;
                 case CheckBox b: values.Add(b.IsChecked ? "checked" : "not checked"); break;
                 case Dialog d: values.Add(d.IsOpen ? "open" : "closed"); break;
+                case HeroDialogSlot h: values.Add("item " + Name(h.ItemModel) + (h.IsLocked ? ", locked" : "")); break;
             }
         Debug.Log(go.name + ": " + string.Join(", ", values));
     }
@@ -180,11 +190,16 @@ public static class Start
     static void LogHero()
     {
         var hero = Game.Model.CurrentHero;
-        Func<IEnumerable<ItemModel>, string> items = list => "[" + string.Join(", ", list.Select(i => i == null ? "-"
-            : i.ItemSettings.name + (i.RaritySettings != null ? " " + i.RaritySettings.name : "") + (i.HasStrength ? " " + i.Strength + "/" + i.MaximumStrength : ""))) + "]";
+        Func<IEnumerable<ItemModel>, string> items = list => "[" + string.Join(", ", list.Select(Name)) + "]";
         Debug.Log("Hero " + hero.HeroSettings.name + " level " + hero.Level + ", XP " + hero.XP + "/" + hero.MaximumXP + ", gold " + hero.Gold + ", power " + hero.Power
             + ", attack " + hero.Attack + ", health " + hero.Health + "/" + hero.HealthMaximum + ", worn " + items(hero.HeroItems) + ", bag " + items(hero.BagItems)
             + ", belt " + items(hero.ToolItems));
+    }
+
+    /// <summary>An item as the hero dialog shows it: kind, rarity and strength; "-" for none.</summary>
+    static string Name(ItemModel i)
+    {
+        return i == null ? "-" : i.ItemSettings.name + (i.RaritySettings != null ? " " + i.RaritySettings.name : "") + (i.HasStrength ? " " + i.Strength + "/" + i.MaximumStrength : "");
     }
 
     /// <summary>Logs the buildings of the village on screen, locked or open.</summary>

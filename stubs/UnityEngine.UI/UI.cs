@@ -15,7 +15,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class Graphic : MonoBehaviour
     {
-        public Color color { get; set; } = Color.white;
+        [field: SerializeField] public Color color { get; set; } = Color.white;
         Material mat;
         /// <summary>Unity's default UI material until one is set.</summary>
         public Material material { get { return mat ?? (mat = new Material(Shader.Find("UI/Default"))); } set { mat = value; } }
