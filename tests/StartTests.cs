@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -62,6 +63,70 @@ public class StartTests
         output = Play("frames 700\nkey Escape\nframes 20\nclick GUI/menu/options\nframes 20\nshow GUI/options/soundSlider\nshow GUI/options/musicSlider\n"
             + "show GUI/options/fullScreen\nshow GUI/options/languageButton/Text\n");
         Assert.Contains("soundSlider: value 0.25\nmusicSlider: value 0.5\nfullScreen: checked\nText: text \"Russian\"\n", output);
+    }
+
+    /// <summary>The tutorial's first steps: the hero button, then a click on the field.</summary>
+    const string Tutorial = "click GUI/leftTop_heroes1/heroButton\nframes 30\nkey Escape\nframes 30\nkey Mouse0\nframes 30\n";
+
+    /// <summary>Types the codes into the code dialog of the pause menu's options.</summary>
+    static string Codes(params string[] codes)
+    {
+        return "key Escape\nframes 20\nclick GUI/menu/options\nframes 20\n"
+            + string.Concat(codes.Select(c => "click GUI/options/codeButton\nframes 20\ntype GUI/code/inputText " + c + "\nclick GUI/code/okButton\nframes 20\n"))
+            + "click GUI/options/closeButton\nframes 20\n";
+    }
+
+    /// <summary>A new game whose hero gets the scrolls by code and reads the last, to the village; then a click on the loading screen.</summary>
+    static readonly string ToVillage = NewGame + Tutorial + Codes("rascroll") + "key 8\nframes 500\nkey Mouse0\nframes 100\n";
+
+    /// <summary>A click on the village object at that screen point.</summary>
+    static string At(int x, int y = 384)
+    {
+        return "pointer " + x + " " + y + "\nkey Mouse0\nframes 60\n";
+    }
+
+    const int DarkForest = 128, Shop = 435, Forge = 589, Archer = 358;
+    const string Close = "click GUI/heroDialog/closeButton\nframes 30\n";
+
+    /// <summary>Changes the last save between two starts.</summary>
+    static void EditSave(Action<GameModel> edit)
+    {
+        Game.Load();
+        edit(Game.Model);
+        Game.Model.OnSerialize(false);
+        using (var file = File.Create(Application.persistentDataPath + "/last.bin"))
+            BaseModel.BinaryFormatter.Serialize(file, Game.Model);
+    }
+
+    [Fact]
+    public void TheVillageBuildingsOpenWhenUnlockedAndTheForestLeadsBackThroughThePortal()
+    {
+        string output = Play(ToVillage + At(Shop) + Codes("raunlock") + At(Shop) + "show GUI/heroDialog/shopSlotsTopPanel/shop0\n" + Close
+            + At(Forge) + "show GUI/heroDialog/shopSlotsTopPanel/shop0\n" + Close + At(Archer, 154) + At(DarkForest) + "frames 500\nkey Mouse0\nframes 100\n");
+        Assert.Matches("Message \"Building Is Locked[123]\"\n", output);
+        Assert.Matches("Dialog heroDialog opened\nshop0: item Sword Rarity1 [0-9]+/[0-9]+\nDialog heroDialog closed\nDialog heroDialog opened\nshop0: item -\nDialog heroDialog closed\n"
+            + "Message \"Can Not Change Hero Portal Open\"\n", output);
+        Assert.Contains("Dangeon Forest level 1", output);
+    }
+
+    const string Stock = "GUI/heroDialog/shopSlotsTopPanel/", Worn = "GUI/heroDialog/heroSlotsPanel/";
+
+    [Fact]
+    public void TheShopSellsForGoldComparesWithTheWornItemBuysBackAndRefusesWhenTheMoneyIsShort()
+    {
+        string output = Play(ToVillage + Codes("raunlock", "ramoney") + At(Shop) + "show " + Stock + "shop2/priceImage/text\ndrag " + Stock + "shop2/item " + Worn + "Helmet/item\n"
+            + "click GUI/itemDialog/left/acceptButton\nframes 30\nhero\nclick " + Stock + "shop0/item\nframes 20\nshow GUI/itemDialog/left/captionText\nshow GUI/itemDialog/right/captionText\n"
+            + "click GUI/itemDialog/right/cancelButton\nframes 20\ndrag " + Worn + "Sword/item " + Stock + "shop0/item\nframes 20\nclick GUI/itemDialog/left/dropButton\nframes 30\nhero\n"
+            + Close + Codes("ranomoney") + At(Shop) + "drag " + Stock + "shop3/item " + Worn + "Shield/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\nframes 30\nhero\n");
+        var price = int.Parse(System.Text.RegularExpressions.Regex.Match(output, "text: text \"([0-9]+)\"").Groups[1].Value);
+        var golds = System.Text.RegularExpressions.Regex.Matches(output, "gold ([0-9]+), .*worn \\[(.*)\\], bag").Select(m => (int.Parse(m.Groups[1].Value), m.Groups[2].Value)).ToList();
+        Assert.Equal(10000 - price, golds[0].Item1);
+        Assert.Matches("^Sword .*, Belt Rarity5, Helmet Rarity1 ", golds[0].Item2);
+        Assert.Contains("captionText: text \"Sword +1\"\ncaptionText: text \"Sword +1\"\n", output);
+        Assert.True(golds[1].Item1 > golds[0].Item1);
+        Assert.StartsWith("Belt Rarity5, Helmet", golds[1].Item2);
+        Assert.Contains("Message \"No Money Shield +1\"", output);
+        Assert.Equal((0, golds[1].Item2), golds[2]);
     }
 
     [Fact]
