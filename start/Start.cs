@@ -202,12 +202,12 @@ public static class Start
         return i == null ? "-" : i.ItemSettings.name + (i.RaritySettings != null ? " " + i.RaritySettings.name : "") + (i.HasStrength ? " " + i.Strength + "/" + i.MaximumStrength : "");
     }
 
-    /// <summary>Logs the buildings of the village on screen, locked or open.</summary>
+    /// <summary>Logs the buildings and heroes of the village on screen, locked or open.</summary>
     static void LogVillage()
     {
         if (Game.Village == null || !Game.IsVillage)
             return;
-        Debug.Log("Village: " + string.Join(", ", Game.Village.Buildings.Select(b => b.name + (b.Model.IsLock ? " locked" : " open"))));
+        Debug.Log("Village: " + string.Join(", ", Game.Village.Buildings.Select(b => b.name + ((b.HeroInfo != null ? b.HeroInfo.HeroModel.IsLock : b.Model.IsLock) ? " locked" : " open"))));
     }
 
     /// <summary>Logs the rooms of the dungeon on screen and the objects in each.</summary>

@@ -130,6 +130,55 @@ public class StartTests
     }
 
     [Fact]
+    public void TheWorkshopRepairsAWornItemInFourSecondsOrAtOnceOnCloseAndAHeroIsChosenInTheVillage()
+    {
+        Play(ToVillage + Codes("raunlock", "ramoney") + At(Shop) + "drag " + Stock + "shop2/item " + Worn + "Helmet/item\nclick GUI/itemDialog/left/acceptButton\nframes 30\n" + Close);
+        EditSave(model =>
+        {
+            foreach (var item in model.CurrentHero.HeroItems.Where(i => i.HasStrength))
+                item.Strength = 1;
+            foreach (var building in model.Village.Buildings)
+                building.Dangeon.IsTeleportOpen = false;
+        });
+        string output = Play("frames 700\n" + At(Forge) + "drag " + Worn + "Helmet/item GUI/heroDialog/repairItem/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\n"
+            + "frames 60\nhero\nframes 200\nhero\ndrag " + Worn + "Sword/item GUI/heroDialog/repairItem/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\nframes 5\n" + Close + "hero\n"
+            + At(Archer, 154) + "hero\n");
+        var heroes = output.Split('\n').Where(l => l.StartsWith("Hero ")).ToList();
+        Assert.Matches("^Hero Warrior .*worn \\[Sword Rarity1 1/[0-9]+, Belt Rarity5\\]", heroes[0]);
+        Assert.Matches("worn \\[Sword Rarity1 1/[0-9]+, Belt Rarity5, Helmet Rarity1 ([0-9]+)/\\1\\]", heroes[1]);
+        Assert.Matches("worn \\[Belt Rarity5, Helmet Rarity1 ([0-9]+)/\\1, Sword Rarity1 ([0-9]+)/\\2\\]", heroes[2]);
+        Assert.StartsWith("Hero Archer level 1", heroes[3]);
+    }
+
+    [Fact]
+    public void EnoughExperienceOffersTwoImprovementsAndApplyAddsTheChosenOneAndALevel()
+    {
+        string output = Play(ToVillage + "hero\n" + Codes("ralevelup") + "frames 60\nclick GUI/levelUpDialog/applyButton\nframes 20\nshow GUI/levelUpDialog\n"
+            + "click GUI/levelUpDialog/checkBox2\nshow GUI/levelUpDialog/checkBox1\nshow GUI/levelUpDialog/checkBox2\nclick GUI/levelUpDialog/applyButton\nframes 60\nhero\n");
+        Assert.Contains("Hero Warrior level 1, XP 0/100,", output);
+        Assert.Matches("Message \"\\+100 XP\"\n(.*\n)*Dialog levelUpDialog opened\nlevelUpDialog: open\ncheckBox1: not checked\ncheckBox2: checked\n"
+            + "Message \"Level Up\"\nDialog levelUpDialog closed\nHero Warrior level 2, XP 0/150,", output);
+    }
+
+    [Fact]
+    public void TheInventoryMovesItemsByDragBetweenBagHeroAndBeltAndItsDialogDressesOnAndOff()
+    {
+        Play(NewGame + Tutorial);
+        EditSave(model => model.CurrentHero.HeroItems.Add(new ItemModel(Game.Settings.Items.Bag, Game.Settings.Rarities[0], null)));
+        string output = Play("frames 700\n" + Codes("rascroll") + "click GUI/leftTop_heroes1/heroButton\nframes 30\nhero\ndrag " + Worn + "Sword/item GUI/heroDialog/slotsPanel/bag1/item\nframes 20\nhero\n"
+            + "drag GUI/toolsPanel/tool0/item GUI/toolsPanel/tool7/item\nframes 20\ndrag GUI/heroDialog/slotsPanel/bag1/item GUI/toolsPanel/tool1/item\nframes 20\nhero\n"
+            + "click GUI/heroDialog/slotsPanel/bag1/item\nframes 20\nshow GUI/itemDialog/left/captionText\nclick GUI/itemDialog/left/acceptButton\nframes 20\nhero\n"
+            + "click " + Worn + "Sword/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\nframes 20\nhero\n");
+        var heroes = output.Split('\n').Where(l => l.StartsWith("Hero ")).ToList();
+        Assert.Matches("worn \\[Sword Rarity1 [0-9/]+, Bag Rarity1, Belt Rarity5\\], bag \\[-, -, -, -, -, -, -, -\\], belt \\[FireArrow, .*, ToVillage\\]", heroes[0]);
+        Assert.Matches("worn \\[Bag Rarity1, Belt Rarity5\\], bag \\[-, Sword Rarity1 [0-9/]+, -, -, -, -, -, -\\], belt \\[FireArrow, ", heroes[1]);
+        Assert.Matches("bag \\[-, Sword Rarity1 [0-9/]+, -, -, -, -, -, -\\], belt \\[ToVillage, .*, FireArrow\\]", heroes[2]);
+        Assert.Contains("captionText: text \"Sword +1\"", output);
+        Assert.Matches("worn \\[Bag Rarity1, Belt Rarity5, Sword Rarity1 [0-9/]+\\], bag \\[-, -, -, -, -, -, -, -\\]", heroes[3]);
+        Assert.Matches("worn \\[Bag Rarity1, Belt Rarity5\\], bag \\[Sword Rarity1 [0-9/]+, -, -, -, -, -, -, -\\]", heroes[4]);
+    }
+
+    [Fact]
     public void AnErrorOpensTheExceptionDialogWhoseButtonReloadsTheGame()
     {
         string output = Play("frames 300\nerror Something went wrong\nframes 20\nclick GUI/exceptionDialog/reloadButton\nframes 200\n", "2");
