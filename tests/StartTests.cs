@@ -116,7 +116,7 @@ public class StartTests
     {
         string output = Play(ToVillage + Codes("raunlock", "ramoney") + At(Shop) + "show " + Stock + "shop2/priceImage/text\ndrag " + Stock + "shop2/item " + Worn + "Helmet/item\n"
             + "click GUI/itemDialog/left/acceptButton\nframes 30\nhero\nclick " + Stock + "shop0/item\nframes 20\nshow GUI/itemDialog/left/captionText\nshow GUI/itemDialog/right/captionText\n"
-            + "click GUI/itemDialog/right/cancelButton\nframes 20\ndrag " + Worn + "Sword/item " + Stock + "shop0/item\nframes 20\nclick GUI/itemDialog/left/dropButton\nframes 30\nhero\n"
+            + "click GUI/itemDialog/right/cancelButton\nframes 20\ndrag " + Worn + "Sword/item GUI/heroDialog/shopContent\nframes 20\nclick GUI/itemDialog/left/dropButton\nframes 30\nhero\n"
             + Close + Codes("ranomoney") + At(Shop) + "drag " + Stock + "shop3/item " + Worn + "Shield/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\nframes 30\nhero\n");
         var price = int.Parse(System.Text.RegularExpressions.Regex.Match(output, "text: text \"([0-9]+)\"").Groups[1].Value);
         var golds = System.Text.RegularExpressions.Regex.Matches(output, "gold ([0-9]+), .*worn \\[(.*)\\], bag").Select(m => (int.Parse(m.Groups[1].Value), m.Groups[2].Value)).ToList();
@@ -140,7 +140,7 @@ public class StartTests
             foreach (var building in model.Village.Buildings)
                 building.Dangeon.IsTeleportOpen = false;
         });
-        string output = Play("frames 700\n" + At(Forge) + "drag " + Worn + "Helmet/item GUI/heroDialog/repairItem/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\n"
+        string output = Play("frames 700\n" + At(Forge) + "drag " + Worn + "Helmet/item GUI/heroDialog/workshopContent\nframes 20\nclick GUI/itemDialog/left/acceptButton\n"
             + "frames 60\nhero\nframes 200\nhero\ndrag " + Worn + "Sword/item GUI/heroDialog/repairItem/item\nframes 20\nclick GUI/itemDialog/left/acceptButton\nframes 5\n" + Close + "hero\n"
             + At(Archer, 154) + "hero\n");
         var heroes = output.Split('\n').Where(l => l.StartsWith("Hero ")).ToList();
