@@ -48,7 +48,7 @@ public static class Start
 
     /// <summary>
     /// One line of the input script: frames N, key K (pressed for one frame), press K, release K,
-    /// pointer X Y, click PATH, drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, error TEXT, quit; # starts a comment.
+    /// pointer X Y, click PATH, cell X Y (a click on the dungeon's cell), drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, room, error TEXT, quit; # starts a comment.
     /// </summary>
     static void Play(string line)
     {
@@ -67,8 +67,10 @@ public static class Start
             case "drag": var (from, to) = (Find(arg), Find(rest)); Engine.Guard(() => Drag(from, to)); Frames(1); break;
             case "type": Find(arg).GetComponent<InputField>().text = rest; Frames(1); break;
             case "slide": var slider = Find(arg).GetComponent<Slider>(); Engine.Guard(() => slider.value = float.Parse(rest)); Frames(1); break;
+            case "cell": Input.mousePosition = RoomController.CellToScreen(new Config.Point(int.Parse(arg), int.Parse(rest))); Play("click GUI/field"); break;
             case "show": Show(Find(arg)); break;
             case "hero": LogHero(); break;
+            case "room": LogRoom(); break;
             case "error": Debug.LogException(new Exception(line.Substring(6))); Frames(1); break;
             case "quit": Application.Quit(); break;
             default: throw new InvalidDataException("Unknown input: " + line);
@@ -103,7 +105,7 @@ public static class Start
 
     static PointerEventData Pointer(GameObject over, GameObject press)
     {
-        return new PointerEventData { pointerCurrentRaycast = new RaycastResult { gameObject = over }, pointerPressRaycast = new RaycastResult { gameObject = press } };
+        return new PointerEventData { position = Input.mousePosition, pressPosition = Input.mousePosition, pointerCurrentRaycast = new RaycastResult { gameObject = over }, pointerPressRaycast = new RaycastResult { gameObject = press } };
     }
 
     /// <summary>Whether a raycast reaches the object: no canvas group over it blocks raycasts, up to one that ignores its parents.</summary>
@@ -200,6 +202,18 @@ public static class Start
     static string Name(ItemModel i)
     {
         return i == null ? "-" : i.ItemSettings.name + (i.RaritySettings != null ? " " + i.RaritySettings.name : "") + (i.HasStrength ? " " + i.Strength + "/" + i.MaximumStrength : "");
+    }
+
+    /// <summary>Logs the dungeon's room on screen: the player's cell, health and turns left, then each enemy, item, barrel and door with its cell.</summary>
+    static void LogRoom()
+    {
+        var room = Game.Dangeon.Model.CurrentRoom;
+        var player = Game.Dangeon.Model.Player;
+        Func<Config.Point, string> at = p => " at " + p.x + "," + p.y;
+        Debug.Log("Room " + room.Position.x + "," + room.Position.y + ": player" + at(player.Position) + ", health " + player.Health + "/" + player.HealthMaximum
+            + ", turns left " + Game.Model.CurrentHero.TurnsLeft + "; " + string.Join("; ", room.Enemies.Select(e => e.UnitSettings.name + at(e.Position)
+                + (e.IsDead ? " dead" : ", health " + e.Health + "/" + e.HealthMaximum)).Concat(room.Items.Select(i => Name(i) + at(i.Position)))
+                .Concat(room.Barrels.Select(b => "barrel" + at(b.Position))).Concat(room.Doors.Select(d => "door " + d.Type + at(d.Position)))));
     }
 
     /// <summary>Logs the buildings and heroes of the village on screen, locked or open.</summary>

@@ -74,6 +74,33 @@ namespace UnityEngine.EventSystems
         }
     }
 
+    public enum EventTriggerType { PointerClick, BeginDrag, EndDrag }
+
+    /// <summary>Calls the methods that the scene wires to pointer events on this object: each entry names its event, an object and the method that takes the event data on its components.</summary>
+    public class EventTrigger : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, IEndDragHandler
+    {
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public GameObject target;
+            public string method;
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Call(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (var entry in triggers.Where(e => e.eventID == id))
+                foreach (var c in entry.target.GetComponents<MonoBehaviour>())
+                    c.GetType().GetMethod(entry.method, new[] { typeof(BaseEventData) })?.Invoke(c, new object[] { eventData });
+        }
+
+        public void OnPointerClick(PointerEventData eventData) { Call(EventTriggerType.PointerClick, eventData); }
+        public void OnBeginDrag(PointerEventData eventData) { Call(EventTriggerType.BeginDrag, eventData); }
+        public void OnEndDrag(PointerEventData eventData) { Call(EventTriggerType.EndDrag, eventData); }
+    }
+
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; private set; }
