@@ -33,6 +33,11 @@ public class Advertisement
 
 	public static void Initialize()
 	{
+		if (!isInitialized)
+		{
+			isInitialized = true;
+			beginTime = Time.time;
+		}
 	}
 
 	public void PlayVideo(Action onAdFinish)

@@ -19,6 +19,7 @@ public class GameAnalytics
     {
         if (!isInitialized)
         {
+            isInitialized = true;
             if (isInitialized)
                 Analytics.ApplicationVersion = Game.Settings.Build.ToString();
         }

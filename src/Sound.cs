@@ -19,7 +19,7 @@ public class Sound
 			return;
 		}
 
-		var instance = new EventInstance();
+		var instance = FMODUnity.RuntimeManager.CreateInstance(path);
 		instance.start();
 	}
 }

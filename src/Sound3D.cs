@@ -31,7 +31,7 @@ public class Sound3D
 			return null;
 		}
 
-		return new EventInstance();
+		return FMODUnity.RuntimeManager.CreateInstance(path);
 	}
 
 	/// <summary>

@@ -33,7 +33,7 @@ public class SoundInstance
 
 		if (instance == null)
 		{
-			instance = new EventInstance();
+			instance = FMODUnity.RuntimeManager.CreateInstance(path);
 		}
 
 		instance.start();

@@ -14,8 +14,8 @@ public class StartTests
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid());
     }
 
-    /// <summary>Runs the start with an input script; what it printed.</summary>
-    static string Play(string script, string scene = "0")
+    /// <summary>Runs the start with an input script; what it printed, less the platform stand-ins' lines unless asked for.</summary>
+    static string Play(string script, string scene = "0", bool services = false)
     {
         string file = Path.Combine(Application.persistentDataPath + ".txt");
         File.WriteAllText(file, script);
@@ -24,7 +24,8 @@ public class StartTests
         Console.SetOut(output);
         try { Assert.Equal(0, Start.Main(new[] { file, scene })); }
         finally { Console.SetOut(console); }
-        return output.ToString();
+        var lines = output.ToString().Split('\n');
+        return string.Join("\n", services ? lines : lines.Where(l => !new[] { "Sound ", "Steam: ", "DevToDev: ", "Fyber: " }.Any(l.StartsWith)));
     }
 
     const string NewGame = "frames 700\nclick Comics/Canvas/language/russian\nclick Comics/Canvas/language/play\nframes 30\n"

@@ -1,6 +1,8 @@
-// Stand-in for the devtodev analytics plug-in (namespace DevToDev): every call is accepted and
-// dropped; only the user's cheater flag is kept so it reads back.
+// Stand-in for the devtodev analytics plug-in (namespace DevToDev): nothing is sent anywhere; each
+// call logs what it is given, and the user's cheater flag is kept so it reads back.
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 
 namespace DevToDev
 {
@@ -11,26 +13,34 @@ namespace DevToDev
         public const int Skipped = 0;
     }
 
-    public class LocationEventParams
+    /// <summary>The parameters of an event, as text.</summary>
+    public class EventParams
     {
-        public void SetDifficulty(int difficulty) { }
-        public void SetSuccessfulCompletion(bool successful) { }
-        public void SetEarned(Dictionary<string, int> earned) { }
-        public void SetSpent(Dictionary<string, int> spent) { }
+        internal readonly List<string> values = new List<string>();
+        public override string ToString() { return "{" + string.Join(", ", values) + "}"; }
     }
 
-    public class CustomEventParams
+    public class LocationEventParams : EventParams
     {
-        public void AddParam(string key, int value) { }
-        public void AddParam(string key, long value) { }
-        public void AddParam(string key, double value) { }
-        public void AddParam(string key, string value) { }
+        public void SetDifficulty(int difficulty) { values.Add("difficulty " + difficulty); }
+        public void SetSuccessfulCompletion(bool successful) { values.Add(successful ? "successful" : "failed"); }
+        public void SetEarned(Dictionary<string, int> earned) { values.Add("earned " + string.Join(" ", earned.Select(e => e.Key + " " + e.Value))); }
+        public void SetSpent(Dictionary<string, int> spent) { values.Add("spent " + string.Join(" ", spent.Select(e => e.Key + " " + e.Value))); }
+    }
+
+    public class CustomEventParams : EventParams
+    {
+        public void AddParam(string key, int value) { values.Add(key + " " + value); }
+        public void AddParam(string key, long value) { values.Add(key + " " + value); }
+        public void AddParam(string key, double value) { values.Add(key + " " + value); }
+        public void AddParam(string key, string value) { values.Add(key + " " + value); }
     }
 
     public class UserProfile
     {
-        public bool Cheater { get; set; }
-        public void SetUserData(string key, object value) { }
+        bool cheater;
+        public bool Cheater { get { return cheater; } set { cheater = value; Debug.Log("DevToDev: cheater " + value); } }
+        public void SetUserData(string key, object value) { Debug.Log("DevToDev: user " + key + " = " + value); }
     }
 
     public static class Analytics
@@ -39,10 +49,10 @@ namespace DevToDev
         public static UserProfile ActiveUser { get; } = new UserProfile();
 
         public static void SendBufferedEvents() { }
-        public static void StartProgressionEvent(string location, LocationEventParams param) { }
-        public static void EndProgressionEvent(string location, LocationEventParams param) { }
-        public static void CustomEvent(string eventName, CustomEventParams param) { }
-        public static void LevelUp(int level) { }
-        public static void Tutorial(int step) { }
+        public static void StartProgressionEvent(string location, LocationEventParams param) { Debug.Log("DevToDev: start " + location + " " + param); }
+        public static void EndProgressionEvent(string location, LocationEventParams param) { Debug.Log("DevToDev: end " + location + " " + param); }
+        public static void CustomEvent(string eventName, CustomEventParams param) { Debug.Log("DevToDev: event " + eventName + " " + param); }
+        public static void LevelUp(int level) { Debug.Log("DevToDev: level up " + level); }
+        public static void Tutorial(int step) { Debug.Log("DevToDev: tutorial " + step); }
     }
 }

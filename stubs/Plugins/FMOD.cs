@@ -1,5 +1,5 @@
 // Stand-in for the FMOD Studio plug-in (namespaces FMOD, FMOD.Studio, FMODUnity): plays no sound and
-// loads no banks.
+// loads no banks; an event instance logs its event path when it starts.
 namespace FMOD
 {
     // Where an event sounds from; nothing is positioned, so it carries no data.
@@ -12,8 +12,9 @@ namespace FMOD.Studio
 
     public class EventInstance
     {
+        internal string path;
         public void set3DAttributes(ATTRIBUTES_3D attributes) { }
-        public void start() { }
+        public void start() { UnityEngine.Debug.Log("Sound " + path); }
         public void stop(STOP_MODE mode) { }
     }
 
@@ -34,5 +35,6 @@ namespace FMODUnity
     public static class RuntimeManager
     {
         public static FMOD.Studio.System StudioSystem { get; } = new FMOD.Studio.System();
+        public static FMOD.Studio.EventInstance CreateInstance(string path) { return new FMOD.Studio.EventInstance { path = path }; }
     }
 }

@@ -1,6 +1,8 @@
-// Stand-in for the Fyber ads plug-in (namespace FyberPlugin): no ad is ever available; a request
-// answers "not available" through FyberCallback and an ad never ends with a reward.
+// Stand-in for the Fyber ads plug-in (namespace FyberPlugin): there is no ad network here. A request
+// logs itself and answers at once with an ad; the ad "plays" by logging, then ends with status OK
+// through FyberCallback, as a watched rewarded video does.
 using System;
+using UnityEngine;
 
 namespace FyberPlugin
 {
@@ -17,25 +19,31 @@ namespace FyberPlugin
     public class Ad
     {
         internal Ad() { }
-        public void Start() { FyberCallback.Finish(new AdResult { Status = AdStatus.Error }); }
+        public void Start()
+        {
+            Debug.Log("Fyber: rewarded video plays");
+            FyberCallback.AdStarted?.Invoke(this);
+            FyberCallback.AdFinished?.Invoke(new AdResult { Status = AdStatus.OK });
+        }
     }
 
     public class RewardedVideoRequester
     {
         RewardedVideoRequester() { }
         public static RewardedVideoRequester Create() { return new RewardedVideoRequester(); }
-        public void Request() { FyberCallback.NotAvailable(AdFormat.REWARDED_VIDEO); }
+        public void Request()
+        {
+            Debug.Log("Fyber: rewarded video requested");
+            FyberCallback.AdAvailable?.Invoke(new Ad());
+        }
     }
 
     public static class FyberCallback
     {
-        public static event Action<Ad> AdAvailable;
-        public static event Action<AdFormat> AdNotAvailable;
-        public static event Action<RequestError> RequestFail;
-        public static event Action<Ad> AdStarted;
-        public static event Action<AdResult> AdFinished;
-
-        internal static void NotAvailable(AdFormat format) { AdNotAvailable?.Invoke(format); }
-        internal static void Finish(AdResult result) { AdFinished?.Invoke(result); }
+        public static Action<Ad> AdAvailable;
+        public static Action<AdFormat> AdNotAvailable;
+        public static Action<RequestError> RequestFail;
+        public static Action<Ad> AdStarted;
+        public static Action<AdResult> AdFinished;
     }
 }
