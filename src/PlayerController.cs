@@ -701,19 +701,20 @@ public class PlayerController : UnitController
                 int needed = value - 1;
                 
 
-                if (moveMap[pos.x - 1, pos.y] == needed)
+                // A door on the room's edge has no neighbour outside the grid.
+                if (pos.x > 0 && moveMap[pos.x - 1, pos.y] == needed)
                 {
                     pos = new Point(pos.x - 1, pos.y);
                 }
-                else if (moveMap[pos.x + 1, pos.y] == needed)
+                else if (pos.x < moveMap.GetLength(0) - 1 && moveMap[pos.x + 1, pos.y] == needed)
                 {
                     pos = new Point(pos.x + 1, pos.y);
                 }
-                else if (moveMap[pos.x, pos.y - 1] == needed)
+                else if (pos.y > 0 && moveMap[pos.x, pos.y - 1] == needed)
                 {
                     pos = new Point(pos.x, pos.y - 1);
                 }
-                else if (moveMap[pos.x, pos.y + 1] == needed)
+                else if (pos.y < moveMap.GetLength(1) - 1 && moveMap[pos.x, pos.y + 1] == needed)
                 {
                     pos = new Point(pos.x, pos.y + 1);
                 }

@@ -2210,8 +2210,8 @@ public class UnitController : BaseController
                             ++doEventIndex;
                             // A door that is neither open nor used takes the first key; with no
                             // keys a message shows and nothing else happens. An opened door adds
-                            // one room to the hero statistics, and an exit door starts the room
-                            // change.
+                            // one room to the hero statistics, and any door but the exit (whose
+                            // stairs end the level) starts the room change.
                             bool ok = d.DoorModel.IsOpen || d.DoorModel.IsUsed;
                             if (!ok)
                             {
@@ -2229,7 +2229,7 @@ public class UnitController : BaseController
                             if (ok)
                             {
                                 ++Game.Model.CurrentHero.CurrentStatistics.Rooms;
-                                if (d.DoorModel.Type == DoorType.Exit)
+                                if (d.DoorModel.Type != DoorType.Exit)
                                     StartCoroutine(DoGoRoom(d.DoorModel));
                             }
                             break;

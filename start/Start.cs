@@ -212,7 +212,7 @@ public static class Start
         Func<Config.Point, string> at = p => " at " + p.x + "," + p.y;
         Debug.Log("Room " + room.Position.x + "," + room.Position.y + ": player" + at(player.Position) + ", health " + player.Health + "/" + player.HealthMaximum
             + ", turns left " + Game.Model.CurrentHero.TurnsLeft + "; " + string.Join("; ", room.Enemies.Select(e => e.UnitSettings.name + at(e.Position)
-                + (e.IsDead ? " dead" : ", health " + e.Health + "/" + e.HealthMaximum)).Concat(room.Items.Select(i => Name(i) + at(i.Position)))
+                + (e.IsDead ? " dead" : ", health " + e.Health + "/" + e.HealthMaximum + (e.FreezeTurns > 0 ? ", frozen " + e.FreezeTurns : ""))).Concat(room.Items.Select(i => Name(i) + at(i.Position)))
                 .Concat(room.Barrels.Select(b => "barrel" + at(b.Position))).Concat(room.Doors.Select(d => "door " + d.Type + at(d.Position)))));
     }
 

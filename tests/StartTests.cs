@@ -51,7 +51,7 @@ public class StartTests
     [Fact]
     public void ThePauseMenuLeadsToCreditsOptionsRestartAndExitAndTheOptionsAreKept()
     {
-        string output = Play(NewGame.Replace("click Comics/Canvas/language/russian\n", "") + "click GUI/leftTop_heroes1/heroButton\nframes 30\nkey Escape\nframes 30\nkey Mouse0\nframes 30\n"
+        string output = Play(NewGame.Replace("language/russian", "language/english") + "click GUI/leftTop_heroes1/heroButton\nframes 30\nkey Escape\nframes 30\nkey Mouse0\nframes 30\n"
             + "key Escape\nframes 20\nclick GUI/menu/resume\nframes 20\nkey Escape\nframes 20\nclick GUI/menu/developers\nframes 20\nkey Escape\nframes 20\n"
             + "key Escape\nframes 20\nclick GUI/menu/options\nframes 20\nslide GUI/options/soundSlider 0.25\nslide GUI/options/musicSlider 0.5\n"
             + "click GUI/options/languageButton\nclick GUI/options/fullScreen\nclick GUI/options/closeButton\nframes 20\n"
@@ -184,5 +184,93 @@ public class StartTests
     {
         string output = Play("frames 300\nerror Something went wrong\nframes 20\nclick GUI/exceptionDialog/reloadButton\nframes 200\n", "2");
         Assert.Contains("Exception: Something went wrong\nDialog exceptionDialog opened\nScene 1\n", output);
+    }
+
+    /// <summary>Changes the dungeon of the last save: the player's room, the player and a free cell beside the player.</summary>
+    static void EditDangeon(Action<DangeonModel, RoomModel, PlayerModel, Config.Point> edit)
+    {
+        EditSave(game =>
+        {
+            var dangeon = game.CurrentBuilding.Dangeon;
+            var room = dangeon.CurrentRoom;
+            var free = new[] { new Config.Point(1, 0), new Config.Point(-1, 0), new Config.Point(0, 1), new Config.Point(0, -1) }
+                .Select(d => dangeon.Player.Position + d).First(p => !room.CheckCollision(dangeon.Player, p));
+            edit(dangeon, room, dangeon.Player, free);
+        });
+    }
+
+    /// <summary>Kills every enemy of the dungeon's rooms.</summary>
+    static void KillAll(DangeonModel dangeon)
+    {
+        for (int i = 0; i < dangeon.Width; i++)
+            for (int j = 0; j < dangeon.Height; j++)
+                if (dangeon[i, j] != null)
+                    dangeon[i, j].Enemies.ForEach(e => e.Health = 0);
+    }
+
+    [Fact]
+    public void TheHeroFightsByClicksAndWalksByKeysInTheDungeon()
+    {
+        Play(NewGame + Tutorial);
+        Config.Point enemy = default, step = default;
+        EditDangeon((dangeon, room, player, free) => { KillAll(dangeon); room.AddEnemy(enemy = free, Game.Settings.Enemies[0], 3, false); step = free - player.Position; });
+        string key = step.x != 0 ? (step.x > 0 ? "Right" : "Left") : (step.y > 0 ? "Up" : "Down");
+        string output = Play("frames 700\ncell " + enemy.x + " " + enemy.y + "\nframes 100\nroom\nhero\nkey " + key + "Arrow\nframes 30\nroom\n");
+        Assert.Matches("Message \"-[0-9]+\"\nMessage \"\\+[0-9]+ XP\"\n", output);
+        Assert.Matches(Game.Settings.Enemies[0].name + " at " + enemy.x + "," + enemy.y + " dead", output);
+        Assert.Matches("Hero Warrior level 1, XP [1-9]", output);
+        var moves = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).Select(l => l.Substring(0, l.IndexOf(", health"))).ToList();
+        Assert.Equal("player at " + enemy.x + "," + enemy.y, moves[1].Substring(moves[1].IndexOf("player")));
+    }
+
+    [Fact]
+    public void ScrollsAndBottlesOnTheNumberKeysDoTheirEffects()
+    {
+        Play(NewGame + Tutorial + Codes("rascroll"));
+        Config.Point enemy = default, far = default;
+        EditDangeon((dangeon, room, player, free) =>
+        {
+            KillAll(dangeon);
+            room.AddEnemy(enemy = free, Game.Settings.Enemies[0], 3, false);
+            far = room.GetGeneratePoints().First(p => Math.Abs(p.x - free.x) + Math.Abs(p.y - free.y) > 3);
+            room.AddEnemy(far, Game.Settings.Enemies[0], 3, false);
+        });
+        string output = Play("frames 700\nkey 2\nframes 30\ncell " + enemy.x + " " + enemy.y + "\nframes 200\nroom\nkey 4\nframes 30\ncell " + enemy.x + " " + enemy.y
+            + "\nframes 100\nroom\n" + Codes("rabottle") + "key 1\nframes 100\nkey 2\nframes 100\nhero\n");
+        var rooms = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).ToList();
+        Assert.Contains(" at " + enemy.x + "," + enemy.y + ", health 2/3", rooms[0]);
+        Assert.Matches(" at [0-9]+,[0-9]+, health 2/3, frozen [0-9]+; .* at [0-9]+,[0-9]+, health 2/3, frozen", rooms[1]);
+        Assert.Contains("Message \"Drink Blood Lust\"", output);
+        Assert.Matches("Message \"Drink Healing\"\n.*\nMessage \"\\+1\"\n", output);
+        Assert.Matches("belt \\[-, -, StoneSkin, Time, TimeLoop", output);
+    }
+
+    [Fact]
+    public void TheExitEndsTheLevelWithItsStatisticsAndLeadsToTheNextLevelAndThePlatformServicesAreTold()
+    {
+        Play(NewGame + Tutorial);
+        DoorModel exit = null;
+        EditDangeon((dangeon, room, player, free) =>
+        {
+            KillAll(dangeon);
+            for (int i = 0; i < dangeon.Width; i++)
+                for (int j = 0; j < dangeon.Height; j++)
+                    if (dangeon[i, j] != null && dangeon[i, j].Doors.Any(d => d.Type == DoorType.Exit))
+                        room = dangeon[i, j];
+            exit = room.Doors.First(d => d.Type == DoorType.Exit);
+            dangeon.CurrentRoom.RemovePlayer();
+            dangeon.CurrentRoom = room;
+            room.AddPlayer(player, new[] { new Config.Point(1, 0), new Config.Point(-1, 0), new Config.Point(0, 1), new Config.Point(0, -1) }
+                .Select(d => exit.Position + d).First(p => !room.CheckCollision(player, p)));
+        });
+        string output = Play("frames 700\ncell " + exit.Position.x + " " + exit.Position.y + "\nframes 300\nshow GUI/dangeon/progressDialog/caption\n"
+            + "show GUI/dangeon/progressDialog/roomsText\nclick GUI/dangeon/progressDialog/continueButton\nframes 400\nkey Mouse0\nframes 200\n", services: true);
+        Assert.Contains("Dialog progressDialog opened\n", output);
+        Assert.Contains("caption: text \"Level Complate\"\nroomsText: text \"0\"\n", output);
+        Assert.Contains("Steam: achievement ACH_NO_DIE\n", output);
+        Assert.Contains("Fyber: rewarded video plays\n", output);
+        Assert.Contains("DevToDev: end DarkForest 1-1 {difficulty 1, successful", output);
+        Assert.Contains("Steam: leaderboard Warrior 0\n", output);
+        Assert.Contains("Dangeon Forest level 2, ", output);
     }
 }
