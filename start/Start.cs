@@ -204,7 +204,7 @@ public static class Start
         return i == null ? "-" : i.ItemSettings.name + (i.RaritySettings != null ? " " + i.RaritySettings.name : "") + (i.HasStrength ? " " + i.Strength + "/" + i.MaximumStrength : "");
     }
 
-    /// <summary>Logs the dungeon's room on screen: the player's cell, health and turns left, then each enemy, item, barrel and door with its cell.</summary>
+    /// <summary>Logs the dungeon's room on screen: the player's cell, health and turns left, then each enemy, item and barrel still there and each door, with its cell.</summary>
     static void LogRoom()
     {
         var room = Game.Dangeon.Model.CurrentRoom;
@@ -212,8 +212,8 @@ public static class Start
         Func<Config.Point, string> at = p => " at " + p.x + "," + p.y;
         Debug.Log("Room " + room.Position.x + "," + room.Position.y + ": player" + at(player.Position) + ", health " + player.Health + "/" + player.HealthMaximum
             + ", turns left " + Game.Model.CurrentHero.TurnsLeft + "; " + string.Join("; ", room.Enemies.Select(e => e.UnitSettings.name + at(e.Position)
-                + (e.IsDead ? " dead" : ", health " + e.Health + "/" + e.HealthMaximum + (e.FreezeTurns > 0 ? ", frozen " + e.FreezeTurns : ""))).Concat(room.Items.Select(i => Name(i) + at(i.Position)))
-                .Concat(room.Barrels.Select(b => "barrel" + at(b.Position))).Concat(room.Doors.Select(d => "door " + d.Type + at(d.Position)))));
+                + (e.IsDead ? " dead" : ", health " + e.Health + "/" + e.HealthMaximum + (e.FreezeTurns > 0 ? ", frozen " + e.FreezeTurns : ""))).Concat(room.Items.Where(i => i.IsExists).Select(i => Name(i) + at(i.Position)))
+                .Concat(room.Barrels.Where(b => b.IsExists).Select(b => "barrel" + at(b.Position))).Concat(room.Doors.Select(d => "door " + d.Type + at(d.Position)))));
     }
 
     /// <summary>Logs the buildings and heroes of the village on screen, locked or open.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -89,7 +90,7 @@ public class StartTests
     const int DarkForest = 128, Shop = 435, Forge = 589, Archer = 358;
     const string Close = "click GUI/heroDialog/closeButton\nframes 30\n";
 
-    /// <summary>Changes the last save between two starts.</summary>
+    /// <summary>Changes the last save between two starts: the game that Game.Load gives is saved again.</summary>
     static void EditSave(Action<GameModel> edit)
     {
         Game.Load();
@@ -186,6 +187,10 @@ public class StartTests
         Assert.Contains("Exception: Something went wrong\nDialog exceptionDialog opened\nScene 1\n", output);
     }
 
+    /// <summary>The four steps to a neighbouring cell, and the arrow keys that make them.</summary>
+    static readonly Config.Point[] Steps = new[] { new Config.Point(1, 0), new Config.Point(-1, 0), new Config.Point(0, 1), new Config.Point(0, -1) };
+    static readonly string[] Arrows = { "RightArrow", "LeftArrow", "UpArrow", "DownArrow" };
+
     /// <summary>Changes the dungeon of the last save: the player's room, the player and a free cell beside the player.</summary>
     static void EditDangeon(Action<DangeonModel, RoomModel, PlayerModel, Config.Point> edit)
     {
@@ -193,19 +198,40 @@ public class StartTests
         {
             var dangeon = game.CurrentBuilding.Dangeon;
             var room = dangeon.CurrentRoom;
-            var free = new[] { new Config.Point(1, 0), new Config.Point(-1, 0), new Config.Point(0, 1), new Config.Point(0, -1) }
-                .Select(d => dangeon.Player.Position + d).First(p => !room.CheckCollision(dangeon.Player, p));
+            var free = Steps.Select(d => dangeon.Player.Position + d).First(p => Free(room, dangeon.Player, p));
             edit(dangeon, room, dangeon.Player, free);
         });
+    }
+
+    /// <summary>Whether the player may stand on the cell: nothing blocks it and no door is there.</summary>
+    static bool Free(RoomModel room, PlayerModel player, Config.Point p)
+    {
+        return !room.CheckCollision(player, p) && !room[p].Any(o => o is DoorModel);
+    }
+
+    /// <summary>Moves the player beside the first of the objects, in any room, that has a free cell beside it; that object, or null when there is none.</summary>
+    static T MoveBeside<T>(DangeonModel dangeon, PlayerModel player, Func<RoomModel, IEnumerable<T>> find) where T : DangeonObjectModel
+    {
+        var (room, target, at) = Rooms(dangeon).SelectMany(r => find(r).SelectMany(t => Steps.Select(d => (r, t, t.Position + d)))).FirstOrDefault(c => Free(c.r, player, c.Item3));
+        if (target == null)
+            return null;
+        dangeon.CurrentRoom.RemovePlayer();
+        dangeon.CurrentRoom = room;
+        room.AddPlayer(player, at);
+        return target;
+    }
+
+    /// <summary>The dungeon's rooms.</summary>
+    static IEnumerable<RoomModel> Rooms(DangeonModel dangeon)
+    {
+        return Enumerable.Range(0, dangeon.Width * dangeon.Height).Select(i => dangeon[i % dangeon.Width, i / dangeon.Width]).Where(r => r != null);
     }
 
     /// <summary>Kills every enemy of the dungeon's rooms.</summary>
     static void KillAll(DangeonModel dangeon)
     {
-        for (int i = 0; i < dangeon.Width; i++)
-            for (int j = 0; j < dangeon.Height; j++)
-                if (dangeon[i, j] != null)
-                    dangeon[i, j].Enemies.ForEach(e => e.Health = 0);
+        foreach (var room in Rooms(dangeon))
+            room.Enemies.ForEach(e => e.Health = 0);
     }
 
     [Fact]
@@ -213,9 +239,8 @@ public class StartTests
     {
         Play(NewGame + Tutorial);
         Config.Point enemy = default, step = default;
-        EditDangeon((dangeon, room, player, free) => { KillAll(dangeon); room.AddEnemy(enemy = free, Game.Settings.Enemies[0], 3, false); step = free - player.Position; });
-        string key = step.x != 0 ? (step.x > 0 ? "Right" : "Left") : (step.y > 0 ? "Up" : "Down");
-        string output = Play("frames 700\ncell " + enemy.x + " " + enemy.y + "\nframes 100\nroom\nhero\nkey " + key + "Arrow\nframes 30\nroom\n");
+        EditDangeon((dangeon, room, player, free) => { KillAll(dangeon); room.AddEnemy(enemy = free, Game.Settings.Enemies[0], 1, false); step = free - player.Position; });
+        string output = Play("frames 700\ncell " + enemy.x + " " + enemy.y + "\nframes 100\nroom\nhero\nkey " + Arrows[Array.IndexOf(Steps, step)] + "\nframes 30\nroom\n");
         Assert.Matches("Message \"-[0-9]+\"\nMessage \"\\+[0-9]+ XP\"\n", output);
         Assert.Matches(Game.Settings.Enemies[0].name + " at " + enemy.x + "," + enemy.y + " dead", output);
         Assert.Matches("Hero Warrior level 1, XP [1-9]", output);
@@ -232,7 +257,8 @@ public class StartTests
         {
             KillAll(dangeon);
             room.AddEnemy(enemy = free, Game.Settings.Enemies[0], 3, false);
-            far = room.GetGeneratePoints().First(p => Math.Abs(p.x - free.x) + Math.Abs(p.y - free.y) > 3);
+            far = Enumerable.Range(0, room.Width * room.Height).Select(i => new Config.Point(i % room.Width, i / room.Width))
+                .First(p => Free(room, player, p) && Math.Abs(p.x - free.x) + Math.Abs(p.y - free.y) > 3);
             room.AddEnemy(far, Game.Settings.Enemies[0], 3, false);
         });
         string output = Play("frames 700\nkey 2\nframes 30\ncell " + enemy.x + " " + enemy.y + "\nframes 200\nroom\nkey 4\nframes 30\ncell " + enemy.x + " " + enemy.y
@@ -253,15 +279,9 @@ public class StartTests
         EditDangeon((dangeon, room, player, free) =>
         {
             KillAll(dangeon);
-            for (int i = 0; i < dangeon.Width; i++)
-                for (int j = 0; j < dangeon.Height; j++)
-                    if (dangeon[i, j] != null && dangeon[i, j].Doors.Any(d => d.Type == DoorType.Exit))
-                        room = dangeon[i, j];
-            exit = room.Doors.First(d => d.Type == DoorType.Exit);
-            dangeon.CurrentRoom.RemovePlayer();
-            dangeon.CurrentRoom = room;
-            room.AddPlayer(player, new[] { new Config.Point(1, 0), new Config.Point(-1, 0), new Config.Point(0, 1), new Config.Point(0, -1) }
-                .Select(d => exit.Position + d).First(p => !room.CheckCollision(player, p)));
+            foreach (var r in Rooms(dangeon))
+                r.Barrels.ForEach(b => b.IsExists = false);
+            exit = MoveBeside(dangeon, player, r => r.Doors.Where(d => d.Type == DoorType.Exit));
         });
         string output = Play("frames 700\ncell " + exit.Position.x + " " + exit.Position.y + "\nframes 300\nshow GUI/dangeon/progressDialog/caption\n"
             + "show GUI/dangeon/progressDialog/roomsText\nclick GUI/dangeon/progressDialog/continueButton\nframes 400\nkey Mouse0\nframes 200\n", services: true);
@@ -272,5 +292,65 @@ public class StartTests
         Assert.Contains("DevToDev: end DarkForest 1-1 {difficulty 1, successful", output);
         Assert.Contains("Steam: leaderboard Warrior 0\n", output);
         Assert.Contains("Dangeon Forest level 2, ", output);
+    }
+
+    [Fact]
+    public void TheHeroDiesAndTheProgressDialogOffersToTryAgain()
+    {
+        Play(NewGame + Tutorial);
+        string key = null;
+        EditDangeon((dangeon, room, player, free) =>
+        {
+            KillAll(dangeon);
+            Game.Model.CurrentHero.Health = 1;
+            var (at, i) = Enumerable.Range(0, room.Width * room.Height * 4).Select(k => (new Config.Point(k / 4 % room.Width, k / 4 / room.Width), k % 4))
+                .First(c => Free(room, player, c.Item1) && Free(room, player, c.Item1 + Steps[c.Item2]) && Free(room, player, c.Item1 + Steps[c.Item2] * 2));
+            room.MoveObject(player, at);
+            room.AddEnemy(at + Steps[i] * 2, Game.Settings.Enemies[0], 10, false);
+            key = Arrows[i];
+        });
+        string output = Play("frames 700\nkey " + key + "\nframes 400\nshow GUI/dangeon/progressDialog/caption\nclick GUI/dangeon/progressDialog/villageButton\nframes 300\nroom\n", services: true);
+        Assert.Contains("Dialog progressDialog opened\ncaption: text \"Die\"\n", output);
+        Assert.Contains("DevToDev: start DarkForest 1-1 ", output);
+        Assert.Matches("Dialog progressDialog closed\n(.*\n)*Room .*: player at .*, health 10/10", output);
+    }
+
+    [Fact]
+    public void RunningOutOfTurnsEndsTheLevelAndLeadsToTheVillage()
+    {
+        Play(NewGame + Tutorial);
+        EditDangeon((dangeon, room, player, free) => dangeon.TurnsPassed = 10000);
+        string output = Play("frames 700\nframes 300\nshow GUI/dangeon/progressDialog/caption\nclick GUI/dangeon/progressDialog/villageButton\nframes 500\nkey Mouse0\nframes 100\n", services: true);
+        Assert.Contains("Dialog progressDialog opened\ncaption: text \"Time\"\n", output);
+        Assert.Contains("DevToDev: event Level Failed By Turns {", output);
+        Assert.Contains("Village: DarkForest open", output);
+    }
+
+    [Fact]
+    public void TheHeroBreaksABarrelAndPicksUpTheItemInIt()
+    {
+        Config.Point at = default;
+        for (BarrelModel barrel = null; barrel == null; )
+        {
+            Play(NewGame + Tutorial);
+            EditDangeon((dangeon, room, player, free) =>
+            {
+                KillAll(dangeon);
+                barrel = MoveBeside(dangeon, player, r => r.Barrels.Where(b => b.Type != BarrelType.Enemy));
+                if (barrel == null)
+                    return;
+                barrel.Health = 1;
+                dangeon.CurrentRoom.Items.Where(i => i.Position == barrel.Position).ToList().ForEach(i => i.IsExists = false);
+                dangeon.CurrentRoom.AddItem(at = barrel.Position, Game.Settings.Items.Helmet, Game.Settings.Rarities[0], null);
+            });
+        }
+        string cell = "cell " + at.x + " " + at.y + "\nframes 100\nroom\n";
+        string output = Play("frames 700\n" + cell + cell + "hero\n");
+        var rooms = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).ToList();
+        string item = "; [^;]* at " + at.x + "," + at.y + "(;|$)";
+        Assert.Matches(item, rooms[0]);
+        Assert.DoesNotContain("barrel at " + at.x + "," + at.y + ";", rooms[0]);
+        Assert.Contains("Message \"Take\nHelmet +1\"", output);
+        Assert.DoesNotMatch(item, rooms[1]);
     }
 }
