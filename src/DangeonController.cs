@@ -462,12 +462,26 @@ public class DangeonController : BaseController
 		Game.Save(false, "last");
 	}
 
+	/// <summary>
+	/// Saves the turn that the player is about to play as undo_ plus the four-digit turn count,
+	/// which Undo and Redo load.
+	/// </summary>
 	public void DoHistory()
 	{
+		string n = Model.TurnsPassed.ToString();
+		while (n.Length < 4)
+			n = "0" + n;
+		Game.Save(false, "undo_" + n);
 	}
 
+	/// <summary>
+	/// Deletes the saved turns, so no undo reaches back past a new level.
+	/// </summary>
 	public void ClearHistory()
 	{
+		if (System.IO.Directory.Exists(Game.SaveFolder))
+			foreach (var file in System.IO.Directory.GetFiles(Game.SaveFolder, "undo_*.bin"))
+				System.IO.File.Delete(file);
 	}
 
 	/// <summary>

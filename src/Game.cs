@@ -825,6 +825,16 @@ public class Game : GameBehaviour
         SceneManager.LoadScene(1);
     }
 
+    /// <summary>The folder that holds the saves.</summary>
+    public static string SaveFolder
+    {
+        get
+        {
+            InitSettings();
+            return Application.persistentDataPath + savePath;
+        }
+    }
+
     static void InitSettings()
     {
         if (savePath != null)

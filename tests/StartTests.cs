@@ -12,6 +12,11 @@ public class StartTests
     /// <summary>Each test plays on a machine of its own: saves and the window mode go to a new folder.</summary>
     public StartTests()
     {
+        NewMachine();
+    }
+
+    static void NewMachine()
+    {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid());
     }
 
@@ -332,6 +337,7 @@ public class StartTests
         Config.Point at = default;
         for (BarrelModel barrel = null; barrel == null; )
         {
+            NewMachine();
             Play(NewGame + Tutorial);
             EditDangeon((dangeon, room, player, free) =>
             {
@@ -352,5 +358,37 @@ public class StartTests
         Assert.DoesNotContain("barrel at " + at.x + "," + at.y + ";", rooms[0]);
         Assert.Contains("Message \"Take\nHelmet +1\"", output);
         Assert.DoesNotMatch(item, rooms[1]);
+    }
+
+    [Fact]
+    public void TheTimeLoopBottleLoadsTheSavedTurnsBack()
+    {
+        Play(NewGame + Tutorial + Codes("rascroll", "rabottle"));
+        Config.Point step = default;
+        EditDangeon((dangeon, room, player, free) => { KillAll(dangeon); step = free - player.Position; });
+        string output = Play("frames 700\nroom\nkey " + Arrows[Array.IndexOf(Steps, step)] + "\nframes 60\nroom\nkey 5\nframes 200\nroom\nhero\n");
+        var rooms = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).ToList();
+        Assert.NotEqual(rooms[0], rooms[1]);
+        Assert.Equal(rooms[0], rooms[2]);
+        Assert.Contains("belt [BloodLust, Healing, StoneSkin, Time, -, ", output);
+    }
+
+    [Fact]
+    public void ADoorLeadsToTheNextRoom()
+    {
+        DoorModel door = null;
+        while (door == null)
+        {
+            NewMachine();
+            Play(NewGame + Tutorial);
+            EditDangeon((dangeon, room, player, free) =>
+            {
+                KillAll(dangeon);
+                door = MoveBeside(dangeon, player, r => r.Doors.Where(d => d.Type == DoorType.Door));
+            });
+        }
+        string output = Play("frames 700\nroom\ncell " + door.Position.x + " " + door.Position.y + "\nframes 200\nroom\n");
+        var rooms = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).Select(l => l.Substring(0, l.IndexOf(':'))).ToList();
+        Assert.NotEqual(rooms[0], rooms[1]);
     }
 }
