@@ -169,7 +169,8 @@ public class RoomModel : BaseModel
 
 	/// <summary>
 	/// Walls, obstacles and (unless ignoreUnits) live units block; doors block everything except
-	/// the player at an open door. obj itself is skipped, and cells outside always collide.
+	/// the player, who walks up to a locked door to open it with a key. obj itself is skipped, and
+	/// cells outside always collide.
 	/// </summary>
 	public bool CheckCollision(DangeonObjectModel obj, Point pos, bool ignoreUnits = false)
 	{
@@ -180,7 +181,7 @@ public class RoomModel : BaseModel
 			if (o.IsWall || o.IsObstacle) return true;
 			if (!ignoreUnits && o.IsUnit) return true;
 			var door = o as DoorModel;
-			if (door != null && !(obj != null && obj.IsPlayer && door.IsOpen)) return true;
+			if (door != null && !(obj != null && obj.IsPlayer)) return true;
 		}
 		return false;
 	}

@@ -374,9 +374,10 @@ public class StartTests
     }
 
     [Fact]
-    public void ADoorLeadsToTheNextRoom()
+    public void ALockedDoorTakesAKeyAndLeadsToTheNextRoom()
     {
         DoorModel door = null;
+        Config.Point key = default;
         while (door == null)
         {
             NewMachine();
@@ -385,10 +386,18 @@ public class StartTests
             {
                 KillAll(dangeon);
                 door = MoveBeside(dangeon, player, r => r.Doors.Where(d => d.Type == DoorType.Door));
+                if (door == null)
+                    return;
+                door.IsOpen = false;
+                key = Steps.Select(d => player.Position + d).First(p => Free(dangeon.CurrentRoom, player, p));
+                dangeon.CurrentRoom.AddItem(key, Game.Settings.Items.Key, null, null);
             });
         }
-        string output = Play("frames 700\nroom\ncell " + door.Position.x + " " + door.Position.y + "\nframes 200\nroom\n");
+        string toDoor = "cell " + door.Position.x + " " + door.Position.y + "\nframes 200\nroom\n";
+        string output = Play("frames 700\n" + toDoor + "cell " + key.x + " " + key.y + "\nframes 100\n" + toDoor);
         var rooms = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).Select(l => l.Substring(0, l.IndexOf(':'))).ToList();
+        Assert.Contains("Message \"No Keys\"\n", output);
+        Assert.Contains("Message \"Take\nKey\"", output);
         Assert.NotEqual(rooms[0], rooms[1]);
     }
 }
