@@ -1,5 +1,5 @@
 // Stand-in for the FMOD Studio plug-in (namespaces FMOD, FMOD.Studio, FMODUnity): plays no sound and
-// loads no banks; an event instance logs its event path when it starts.
+// loads no banks; an event instance logs its event path when it starts, and a VCA the volume it gets.
 namespace FMOD
 {
     // Where an event sounds from; nothing is positioned, so it carries no data.
@@ -20,13 +20,14 @@ namespace FMOD.Studio
 
     public class VCA
     {
-        public void setVolume(float volume) { }
+        internal global::System.Guid id;
+        public void setVolume(float volume) { UnityEngine.Debug.Log("Sound volume " + id + " " + volume); }
     }
 
     public class System
     {
-        // No banks are loaded, so no VCA is found.
-        public void getVCAByID(global::System.Guid id, out VCA vca) { vca = null; }
+        // No banks are loaded; the VCA of any id only logs the volume that it is given.
+        public void getVCAByID(global::System.Guid id, out VCA vca) { vca = new VCA { id = id }; }
     }
 }
 

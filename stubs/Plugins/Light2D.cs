@@ -1,5 +1,5 @@
 // Stand-in for the Light2D plug-in: light and light-obstacle sprites and the lighting system as
-// components that only hold their settings (nothing is rendered).
+// components that only hold their settings (nothing is rendered); turning the lights on or off logs.
 using UnityEngine;
 
 namespace Light2D
@@ -26,6 +26,11 @@ namespace Light2D
     {
         public int RenderLightSourceCount;
         public int RenderAmbientLightCount;
-        public bool RenderLight = true;
+        bool renderLight = true;
+        public bool RenderLight
+        {
+            get { return renderLight; }
+            set { if (value != renderLight) Debug.Log("Light: render light " + value); renderLight = value; }
+        }
     }
 }
