@@ -207,6 +207,11 @@ public static class Start
     /// <summary>Logs the dungeon's room on screen: the player's cell, health and turns left, then each enemy, item and barrel still there and each door, with its cell.</summary>
     static void LogRoom()
     {
+        if (Game.Dangeon == null || !Game.IsDangeon)
+        {
+            Debug.Log("No room on screen");
+            return;
+        }
         var room = Game.Dangeon.Model.CurrentRoom;
         var player = Game.Dangeon.Model.Player;
         Func<Config.Point, string> at = p => " at " + p.x + "," + p.y;

@@ -321,14 +321,14 @@ public class StartTests
     }
 
     [Fact]
-    public void RunningOutOfTurnsEndsTheLevelAndLeadsToTheVillage()
+    public void RunningOutOfTurnsLeadsToTheVillageWhoseDangeonIsGeneratedFromItsSettings()
     {
         Play(NewGame + Tutorial);
         EditDangeon((dangeon, room, player, free) => dangeon.TurnsPassed = 10000);
-        string output = Play("frames 700\nframes 300\nshow GUI/dangeon/progressDialog/caption\nclick GUI/dangeon/progressDialog/villageButton\nframes 500\nkey Mouse0\nframes 100\n", services: true);
+        string output = Play("frames 700\nframes 300\nshow GUI/dangeon/progressDialog/caption\nclick GUI/dangeon/progressDialog/villageButton\nframes 500\nkey Mouse0\nframes 100\n" + Codes("raunlock") + At(282) + "frames 500\nkey Mouse0\nframes 100\nroom\n", services: true);
         Assert.Contains("Dialog progressDialog opened\ncaption: text \"Time\"\n", output);
         Assert.Contains("DevToDev: event Level Failed By Turns {", output);
-        Assert.Contains("Village: DarkForest open", output);
+        Assert.Matches("Dangeon Dangeon level 1, [0-9]+x[0-9]+\n(Room .*: enemies \\[.*\\], .* [1-9][0-9]* walls, .*\n)+", output);
     }
 
     [Fact]
