@@ -18,6 +18,8 @@ public static class Start
     static readonly string[] scenes = { "Splash", "Loading", "Game", "Comics" };
     static List<Dialog> openDialogs = new List<Dialog>();
     static List<FlowMessage> messages = new List<FlowMessage>();
+    static List<(QuestDialogItem, string)> dialogLines = new List<(QuestDialogItem, string)>();
+    static string tutorial;
 
     /// <summary>
     /// Plays an input script (a file, or "-" for standard input) or runs a number of frames (700 by
@@ -29,6 +31,8 @@ public static class Start
         int errors = 0;
         openDialogs.Clear();
         messages.Clear();
+        dialogLines.Clear();
+        tutorial = null;
         Action<Exception> count = e => errors++;
         Engine.Error += count;
         SceneManager.Builder = Build;
@@ -48,7 +52,7 @@ public static class Start
 
     /// <summary>
     /// One line of the input script: frames N, key K (pressed for one frame), press K, release K,
-    /// pointer X Y, click PATH, cell X Y (a click on the dungeon's cell), drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, room, error TEXT, quit; # starts a comment.
+    /// pointer X Y, click PATH, cell X Y (a click on the dungeon's cell), drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, room, quests, error TEXT, quit; # starts a comment.
     /// </summary>
     static void Play(string line)
     {
@@ -71,6 +75,7 @@ public static class Start
             case "show": Show(Find(arg)); break;
             case "hero": LogHero(); break;
             case "room": LogRoom(); break;
+            case "quests": LogQuests(); break;
             case "error": Debug.LogException(new Exception(line.Substring(6))); Frames(1); break;
             case "quit": Application.Quit(); break;
             default: throw new InvalidDataException("Unknown input: " + line);
@@ -100,6 +105,15 @@ public static class Start
             foreach (var m in shown.Except(messages))
                 Debug.Log("Message \"" + m.Text + "\"");
             messages = shown;
+            var said = Object.FindObjectsOfType<QuestDialogItem>().Select(l => (l, l.Text)).ToList();
+            foreach (var l in said.Except(dialogLines))
+                Debug.Log("Line \"" + l.Item2 + "\"");
+            dialogLines = said;
+            var overlay = Object.FindObjectOfType<Tutorial>();
+            var text = overlay != null && overlay.IsActive ? overlay.Text : null;
+            if (text != null && text != tutorial)
+                Debug.Log("Tutorial \"" + text + "\"");
+            tutorial = text;
         }
     }
 
@@ -219,6 +233,16 @@ public static class Start
             + ", turns left " + Game.Model.CurrentHero.TurnsLeft + "; " + string.Join("; ", room.Enemies.Select(e => e.UnitSettings.name + at(e.Position)
                 + (e.IsDead ? " dead" : ", health " + e.Health + "/" + e.HealthMaximum + (e.FreezeTurns > 0 ? ", frozen " + e.FreezeTurns : ""))).Concat(room.Items.Where(i => i.IsExists).Select(i => Name(i) + at(i.Position)))
                 .Concat(room.Barrels.Where(b => b.IsExists).Select(b => "barrel" + at(b.Position))).Concat(room.Doors.Select(d => "door " + d.Type + at(d.Position)))));
+    }
+
+    /// <summary>Logs the current hero's quests: each active one with its stage and the goal's progress, the finished and failed ones, and the quest items.</summary>
+    static void LogQuests()
+    {
+        var hero = Game.Model.CurrentHero;
+        Func<IEnumerable<Guid>, string> names = ids => "[" + string.Join(", ", ids.Select(id => Game.Settings.Quests.First(q => q.GetID() == id).name)) + "]";
+        Debug.Log("Quests: active [" + string.Join(", ", Game.QuestSystem.ActiveQuests.Values.Select(q => q.Model.Settings.name + (q.Model.CurrentStage == null ? "" : " stage "
+            + (q.Model.StageIndex + 1) + " " + q.Model.Goal.Value + "/" + q.Model.CurrentStage.Goal.Value))) + "], finished " + names(hero.FinishedQuests.Keys) + ", failed "
+            + names(hero.FailedQuests.Keys) + ", quest items [" + string.Join(", ", hero.QuestItems.Select(i => i.Settings.name + " " + i.Count)) + "]");
     }
 
     /// <summary>Logs the buildings and heroes of the village on screen, locked or open.</summary>
