@@ -484,7 +484,7 @@ public class Game : GameBehaviour
         Model.CurrentHero.AddXP(xp);
 
         // Тренировочный бонус
-        if (Game.IsDangeon)
+        if (Game.IsDangeon && Dangeon.Player.Controller != null)
         {
             Dangeon.Player.Controller.OnAddXP(xp);
         }

@@ -235,14 +235,15 @@ public static class Start
                 .Concat(room.Barrels.Where(b => b.IsExists).Select(b => "barrel" + at(b.Position))).Concat(room.Doors.Select(d => "door " + d.Type + at(d.Position)))));
     }
 
-    /// <summary>Logs the current hero's quests: each active one with its stage and the goal's progress, the finished and failed ones, and the quest items.</summary>
+    /// <summary>Logs the current hero's quests: each active one with its stage and the goal's progress, the finished and failed ones, the quest items and the reward items that wait for room.</summary>
     static void LogQuests()
     {
         var hero = Game.Model.CurrentHero;
         Func<IEnumerable<Guid>, string> names = ids => "[" + string.Join(", ", ids.Select(id => Game.Settings.Quests.First(q => q.GetID() == id).name)) + "]";
         Debug.Log("Quests: active [" + string.Join(", ", Game.QuestSystem.ActiveQuests.Values.Select(q => q.Model.Settings.name + (q.Model.CurrentStage == null ? "" : " stage "
             + (q.Model.StageIndex + 1) + " " + q.Model.Goal.Value + "/" + q.Model.CurrentStage.Goal.Value))) + "], finished " + names(hero.FinishedQuests.Keys) + ", failed "
-            + names(hero.FailedQuests.Keys) + ", quest items [" + string.Join(", ", hero.QuestItems.Select(i => i.Settings.name + " " + i.Count)) + "]");
+            + names(hero.FailedQuests.Keys) + ", quest items [" + string.Join(", ", hero.QuestItems.Select(i => i.Settings.name + " " + i.Count)) + "], rewards to take ["
+            + string.Join(", ", hero.ComplateQuestItems.Select(i => Name(i) + (i.SkillSettings != null ? " " + i.SkillSettings.name : ""))) + "]");
     }
 
     /// <summary>Logs the buildings and heroes of the village on screen, locked or open.</summary>

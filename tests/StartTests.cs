@@ -400,4 +400,56 @@ public class StartTests
         Assert.Contains("Message \"Take\nKey\"", output);
         Assert.NotEqual(rooms[0], rooms[1]);
     }
+
+    const int CityHall = 896;
+
+    /// <summary>The quest of that name in the game's settings.</summary>
+    static QuestSettings Quest(string name)
+    {
+        return Game.Settings.Quests.First(q => q.name == name);
+    }
+
+    [Fact]
+    public void AQuestStartsAtItsGiverShowsInTheJournalAndPaysItsRewardWhenItsGoalIsReached()
+    {
+        string output = Play(ToVillage + At(CityHall) + "frames 100\nshow GUI/questDialog/answer1/text\nclick GUI/questDialog/answer1\nframes 60\nquests\n"
+            + "click GUI/leftTop_heroes1/heroButton\nframes 30\nclick GUI/heroDialog/questsButton\nframes 30\nshow GUI/questJournalDialog/name\nshow GUI/questJournalDialog/xp_text\n"
+            + "click GUI/questJournalDialog/close\nframes 30\n" + Close + At(DarkForest) + "frames 500\nkey Mouse0\nframes 100\n");
+        Assert.Contains("Dialog questDialog opened\nLine \"The forest is full of skeletons.\"\ntext: text \"I will go.\"\nMessage \"Quest Stage Started Into the forest\"\n"
+            + "Dialog questDialog closed\nQuests: active [FirstSteps stage 1 0/2], finished [], failed [], quest items [], rewards to take []\n", output);
+        Assert.Contains("Dialog questJournalDialog opened\nname: text \"Into the forest\"\nxp_text: text \"50\"\n", output);
+        DoorModel exit = null;
+        EditDangeon((dangeon, room, player, free) =>
+        {
+            KillAll(dangeon);
+            foreach (var r in Rooms(dangeon))
+                r.Barrels.ForEach(b => b.IsExists = false);
+            exit = MoveBeside(dangeon, player, r => r.Doors.Where(d => d.Type == DoorType.Exit));
+        });
+        output = Play("frames 700\ncell " + exit.Position.x + " " + exit.Position.y + "\nframes 300\nclick GUI/dangeon/progressDialog/continueButton\nframes 400\nkey Mouse0\nframes 200\nquests\nhero\n");
+        Assert.Contains("Quests: active [], finished [FirstSteps], failed [], quest items [], rewards to take []\nHero Warrior level 1, XP 50/100, gold 20,", output);
+    }
+
+    [Fact]
+    public void AKilledMonsterDropsTheQuestItemsAndTheGiverTakesThemForTheRewardItem()
+    {
+        Play(NewGame + Tutorial);
+        Config.Point enemy = default;
+        EditDangeon((dangeon, room, player, free) =>
+        {
+            KillAll(dangeon);
+            room.AddEnemy(enemy = free, Game.Settings.Enemies.Sceleton, 1, false);
+            Game.Model.CurrentHero.FinishedQuests.Add(Quest("FirstSteps").GetID(), true);
+            Game.Model.CurrentHero.ActiveQuests.Add(Quest("Bones").GetID(), new QuestModel(Quest("Bones")));
+            Game.Model.CurrentHero.QuestItems.Add(new QuestItemModel(Game.Settings.QuestItems[0]) { Count = 2 });
+        });
+        string output = Play("frames 700\ncell " + enemy.x + " " + enemy.y + "\nframes 100\nquests\n");
+        Assert.Contains("Message \"Take\nSkull\"", output);
+        Assert.Contains("Message \"Quest Stage Started Back to the mayor\"\nQuests: active [Bones stage 2 0/1], finished [FirstSteps], failed [], quest items [Skull 3],", output);
+        EditDangeon((dangeon, room, player, free) => dangeon.TurnsPassed = 10000);
+        output = Play("frames 700\nframes 300\nclick GUI/dangeon/progressDialog/villageButton\nframes 500\nkey Mouse0\nframes 100\n" + At(CityHall) + "frames 100\n"
+            + "click GUI/questDialog/answer1\nframes 200\nquests\nhero\n");
+        Assert.Contains("Dialog questDialog opened\nLine \"You found all three skulls.\"\nMessage \"+100 XP\"\nDialog questDialog closed\n", output);
+        Assert.Matches("Quests: active \\[\\], finished \\[Bones, FirstSteps\\], failed \\[\\], quest items \\[\\], rewards to take \\[Helmet Rarity2 [0-9/]+ Fire\\]\nHero Warrior .* gold 30,", output);
+    }
 }
