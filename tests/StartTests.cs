@@ -20,7 +20,7 @@ public class StartTests
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid());
     }
 
-    /// <summary>Runs the start with an input script; what it printed, less the platform stand-ins' lines unless asked for.</summary>
+    /// <summary>Runs the start with an input script; what it printed, less the sounds, and less the platform stand-ins' lines unless asked for.</summary>
     static string Play(string script, string scene = "0", bool services = false)
     {
         string file = Path.Combine(Application.persistentDataPath + ".txt");
@@ -31,7 +31,7 @@ public class StartTests
         try { Assert.Equal(0, Start.Main(new[] { file, scene })); }
         finally { Console.SetOut(console); }
         var lines = output.ToString().Split('\n');
-        return string.Join("\n", services ? lines : lines.Where(l => !new[] { "Sound ", "Steam: ", "DevToDev: ", "Fyber: " }.Any(l.StartsWith)));
+        return string.Join("\n", lines.Where(l => !l.StartsWith("Sound ") && (services || !new[] { "Steam: ", "DevToDev: ", "Fyber: " }.Any(l.StartsWith))));
     }
 
     const string NewGame = "frames 700\nclick Comics/Canvas/language/russian\nclick Comics/Canvas/language/play\nframes 30\n"
@@ -449,7 +449,20 @@ public class StartTests
         EditDangeon((dangeon, room, player, free) => dangeon.TurnsPassed = 10000);
         output = Play("frames 700\nframes 300\nclick GUI/dangeon/progressDialog/villageButton\nframes 500\nkey Mouse0\nframes 100\n" + At(CityHall) + "frames 100\n"
             + "click GUI/questDialog/answer1\nframes 200\nquests\nhero\n");
-        Assert.Contains("Dialog questDialog opened\nLine \"You found all three skulls.\"\nMessage \"+100 XP\"\nDialog questDialog closed\n", output);
+        Assert.Contains("Tutorial \"Someone in the village needs you.\"\nDialog questDialog opened\nLine \"You found all three skulls.\"\nMessage \"+100 XP\"\nDialog questDialog closed\n", output);
         Assert.Matches("Quests: active \\[\\], finished \\[Bones, FirstSteps\\], failed \\[\\], quest items \\[\\], rewards to take \\[Helmet Rarity2 [0-9/]+ Fire\\]\nHero Warrior .* gold 30,", output);
+    }
+
+    [Fact]
+    public void TheTutorialPointsAtTheHeroButtonThenAtACellAndItsCloseButtonTurnsItOff()
+    {
+        string output = Play(NewGame + Tutorial, services: true);
+        Assert.Contains("Tutorial \"Open the hero dialog.\"\nDevToDev: tutorial -1\nDevToDev: tutorial 1\nDialog heroDialog opened\nDialog heroDialog closed\n"
+            + "Tutorial \"Click a cell to walk there.\"\nDevToDev: tutorial -1\nDevToDev: tutorial 2\n", output);
+
+        NewMachine();
+        output = Play(NewGame + "click GUI/tutorial/close\nframes 20\nclick GUI/tutorialCancelDialog/turnOff\nframes 60\nclick GUI/leftTop_heroes1/heroButton\nframes 30\n", services: true);
+        Assert.Contains("Tutorial \"Open the hero dialog.\"\nDialog tutorialCancelDialog opened\nDevToDev: tutorial 0\nDialog tutorialCancelDialog closed\nDialog heroDialog opened\n", output);
+        Assert.DoesNotContain("Click a cell", output);
     }
 }
