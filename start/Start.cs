@@ -52,7 +52,7 @@ public static class Start
 
     /// <summary>
     /// One line of the input script: frames N, key K (pressed for one frame), press K, release K,
-    /// pointer X Y, click PATH, cell X Y (a click on the dungeon's cell), drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, room, quests, error TEXT, quit; # starts a comment.
+    /// pointer X Y, click PATH, choose OPTION (in the dropdown that offers it), cell X Y (a click on the dungeon's cell), drag FROM TO, type PATH TEXT, slide PATH VALUE, show PATH, hero, room, quests, error TEXT, quit; # starts a comment.
     /// </summary>
     static void Play(string line)
     {
@@ -67,11 +67,12 @@ public static class Start
             case "press": Input.SetKey(arg, true); Frames(1); break;
             case "release": Input.SetKey(arg, false); Frames(1); break;
             case "pointer": Input.mousePosition = new Vector3(float.Parse(arg), float.Parse(rest), 0f); Frames(1); break;
-            case "click": var target = Find(arg); Engine.Guard(() => Click(target)); Frames(1); break;
+            case "click": var target = Find((arg + " " + rest).Trim()); Engine.Guard(() => Click(target)); Frames(1); break;
             case "drag": var (from, to) = (Find(arg), Find(rest)); Engine.Guard(() => Drag(from, to)); Frames(1); break;
             case "type": Find(arg).GetComponent<InputField>().text = rest; Frames(1); break;
             case "slide": var slider = Find(arg).GetComponent<Slider>(); Engine.Guard(() => slider.value = float.Parse(rest)); Frames(1); break;
             case "cell": Input.mousePosition = RoomController.CellToScreen(new Config.Point(int.Parse(arg), int.Parse(rest))); Play("click GUI/field"); break;
+            case "choose": var dropdown = Object.FindObjectsOfType<Dropdown>().First(d => d.options.Any(o => o.text == (arg + " " + rest).Trim())); dropdown.value = dropdown.options.FindIndex(o => o.text == (arg + " " + rest).Trim()); Frames(1); break;
             case "show": Show(Find(arg)); break;
             case "hero": LogHero(); break;
             case "room": LogRoom(); break;
@@ -175,7 +176,7 @@ public static class Start
         ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
     }
 
-    /// <summary>Prints what the object's widgets or item slot show.</summary>
+    /// <summary>Prints what the object's widgets or item slot show; for none of them, its active children.</summary>
     static void Show(GameObject go)
     {
         var values = new List<string>();
@@ -189,6 +190,8 @@ public static class Start
                 case Dialog d: values.Add(d.IsOpen ? "open" : "closed"); break;
                 case HeroDialogSlot h: values.Add("item " + Name(h.ItemModel) + (h.IsLocked ? ", locked" : "")); break;
             }
+        if (values.Count == 0)
+            values.Add("[" + string.Join(", ", go.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)) + "]");
         Debug.Log(go.name + ": " + string.Join(", ", values));
     }
 

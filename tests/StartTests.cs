@@ -465,4 +465,20 @@ public class StartTests
         Assert.Contains("Tutorial \"Open the hero dialog.\"\nDialog tutorialCancelDialog opened\nDevToDev: tutorial 0\nDialog tutorialCancelDialog closed\nDialog heroDialog opened\n", output);
         Assert.DoesNotContain("Click a cell", output);
     }
+
+    const string Cheats = "click GUI/rightTop_cheatsButton\nframes 20\nshow GUI/cheats_menu/items\n";
+
+    [Fact]
+    public void TheCheatsMenuOffersTheCheatsOfTheModeWithTheirOptionsAndAnUnknownCodeDoesNothing()
+    {
+        string output = Play(NewGame + Tutorial + Cheats + "choose Sceleton\nclick GUI/cheats_menu/items/Create Enemy\nframes 30\nroom\n" + Cheats + "click GUI/cheats_menu/items/MiniMap\nframes 20\n"
+            + "key Escape\nframes 20\n" + Codes("rascroll") + "key 8\nframes 500\nkey Mouse0\nframes 100\n" + Cheats + "click GUI/cheats_menu/items/Gold\nframes 30\nhero\n" + Codes("xyz"));
+        Assert.Contains("Dialog cheats_menu opened\nitems: [ChangeHero, MiniMap, Scrolls, Bottles, Get Items, Create Enemy, BreakWeapon, God Mode, Gold, NextLevel, LevelUp, AddPower, GoVillage, "
+            + "Unlock Buildings, ResetGame]\nDialog cheats_menu closed\nRoom ", output);
+        Assert.Matches("Room [^\n]*; Sceleton at [0-9]+,[0-9]+, health 3/3;", output);
+        Assert.Contains("Dialog cheats_miniMap opened\nDialog cheats_menu closed\n", output);
+        Assert.Contains("items: [Scrolls, Bottles, Get Items, God Mode, Gold, LevelUp, AddPower, Unlock Buildings, ResetGame]\n", output);
+        Assert.Contains("Dialog cheats_menu closed\nHero Warrior level 1, XP 0/100, gold 10000,", output);
+        Assert.EndsWith("Dialog options opened\nDialog menu closed\nDialog code opened\nDialog code closed\nDialog options closed", output.Substring(0, output.IndexOf("\nVillage: ")));
+    }
 }

@@ -76,7 +76,7 @@ namespace UnityEngine.EventSystems
 
     public enum EventTriggerType { PointerClick, BeginDrag, EndDrag }
 
-    /// <summary>Calls the methods that the scene wires to pointer events on this object: each entry names its event, an object and the method that takes the event data on its components.</summary>
+    /// <summary>Calls the methods that the scene wires to pointer events on this object: each entry names its event, an object and the method on its components, which takes the event data or nothing.</summary>
     public class EventTrigger : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, IEndDragHandler
     {
         [System.Serializable]
@@ -93,7 +93,13 @@ namespace UnityEngine.EventSystems
         {
             foreach (var entry in triggers.Where(e => e.eventID == id))
                 foreach (var c in entry.target.GetComponents<MonoBehaviour>())
-                    c.GetType().GetMethod(entry.method, new[] { typeof(BaseEventData) })?.Invoke(c, new object[] { eventData });
+                {
+                    var method = c.GetType().GetMethod(entry.method, new[] { typeof(BaseEventData) });
+                    if (method != null)
+                        method.Invoke(c, new object[] { eventData });
+                    else
+                        c.GetType().GetMethod(entry.method, System.Type.EmptyTypes)?.Invoke(c, null);
+                }
         }
 
         public void OnPointerClick(PointerEventData eventData) { Call(EventTriggerType.PointerClick, eventData); }
