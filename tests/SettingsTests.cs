@@ -14,6 +14,7 @@ public class SettingsTests
         Assert.Equal("Warrior", settings.Warrior.name);
         Assert.NotEmpty(settings.Quests);
         Assert.NotEmpty(settings.Dialogs);
+        Assert.Equal(new[] { settings.Quests.First(q => q.name == "Bones").GetID() }, settings.EndOfFreemiumQuests);
         Assert.True(settings.Rarities.Length >= 2 && settings.Hints.Length >= 2 && settings.Enemies.Length >= 2);
     }
 }
