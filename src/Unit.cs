@@ -4,9 +4,9 @@
  * it unless View was given, paints it with the settings' texture, turns it to the model's rotation
  * and finds its Animator and UnitAttack. The Play methods cross-fade the Animator to the state of
  * their name and play the settings' sounds; each Is...Playing holds while that state has not
- * reached its end. Update keeps the animator at the controller's speed, stopped while frozen, and
- * applies opacity, the fade-in, the hit flash and the lock, vampire and ice effects to the look's
- * materials. Flow messages rise above the unit and stack upward as in Message.
+ * reached its end. Update keeps the animator at the controller's speed, stopped while frozen once
+ * a hit has played, and applies opacity, the fade-in, the hit flash and the lock, vampire and ice
+ * effects to the look's materials. Flow messages rise above the unit and stack upward as in Message.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -155,7 +155,7 @@ public class Unit : DangeonObject
 
 		if (Animator != null && Controller != null)
 		{
-			Animator.speed = Controller.IsFreeze ? 0 : Controller.AnimationSpeed;
+			Animator.speed = Controller.IsFreeze && !IsHitPlaying ? 0 : Controller.AnimationSpeed;
 		}
 		// An idle that has played through goes on with one of the two idles at random.
 		if ((IsState(Idle1Animation) || IsState(Idle2Animation)) && Animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)

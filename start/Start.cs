@@ -43,8 +43,11 @@ public static class Start
             if (!Application.isQuitting) Play(line.Trim());
         if (Application.isQuitting)
             Debug.Log("The game quits");
-        LogDangeon();
-        LogVillage();
+        if (Object.FindObjectOfType<Game>() != null)
+        {
+            LogDangeon();
+            LogVillage();
+        }
         Engine.Quit();
         Engine.Error -= count;
         return errors == 0 ? 0 : 1;

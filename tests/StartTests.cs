@@ -40,6 +40,9 @@ public class StartTests
     [Fact]
     public void ANewGameAsksLanguageAndDifficultyShowsTheComicsAndIsSavedOnQuitToBeContinued()
     {
+        // As on a new checkout, no game scene has run in this process yet.
+        typeof(Game).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Assert.EndsWith("Scene 3\nDialog language opened\n", Play("frames 700"));
         string output = Play(NewGame);
         Assert.Contains("Scene 3\nDialog language opened\nDialog complexity opened\nDialog language closed\nDialog complexity closed\nScene 1\nScene 2\n", output);
         Assert.Equal(3, Game.Model.Complexity);
@@ -266,14 +269,20 @@ public class StartTests
                 .First(p => Free(room, player, p) && Math.Abs(p.x - free.x) + Math.Abs(p.y - free.y) > 3);
             room.AddEnemy(far, Game.Settings.Enemies[0], 3, false);
         });
-        string output = Play("frames 700\nkey 2\nframes 30\ncell " + enemy.x + " " + enemy.y + "\nframes 200\nroom\nkey 4\nframes 30\ncell " + enemy.x + " " + enemy.y
-            + "\nframes 100\nroom\n" + Codes("rabottle") + "key 1\nframes 100\nkey 2\nframes 100\nhero\n");
+        string aim = "frames 30\ncell " + enemy.x + " " + enemy.y + "\nframes 200\nroom\n";
+        string output = Play("frames 700\nkey 2\n" + aim + "key 3\n" + aim + "key 4\n" + aim + Codes("rabottle") + "key 1\nframes 100\nkey 2\nframes 100\nhero\nroom\nkey 4\nframes 200\nroom\nhero\n");
         var rooms = output.Split('\n').Where(l => l.StartsWith("Room ") && l.Contains("player at")).ToList();
         Assert.Contains(" at " + enemy.x + "," + enemy.y + ", health 2/3", rooms[0]);
-        Assert.Matches(" at [0-9]+,[0-9]+, health 2/3, frozen [0-9]+; .* at [0-9]+,[0-9]+, health 2/3, frozen", rooms[1]);
+        Assert.Contains(" at " + enemy.x + "," + enemy.y + ", health 1/3, frozen", rooms[1]);
+        Assert.Matches(" at [0-9]+,[0-9]+, health 1/3, frozen [0-9]+; .* at [0-9]+,[0-9]+, health 2/3, frozen", rooms[2]);
         Assert.Contains("Message \"Drink Blood Lust\"", output);
         Assert.Matches("Message \"Drink Healing\"\n.*\nMessage \"\\+1\"\n", output);
-        Assert.Matches("belt \\[-, -, StoneSkin, Time, TimeLoop", output);
+        var turns = rooms.Skip(3).Select(r => int.Parse(System.Text.RegularExpressions.Regex.Match(r, "turns left ([0-9]+)").Groups[1].Value)).ToList();
+        Assert.True(turns[1] > turns[0]);
+        var heroes = output.Split('\n').Where(l => l.StartsWith("Hero ")).ToList();
+        Assert.Contains("belt [-, -, StoneSkin, Time, TimeLoop", heroes[0]);
+        Assert.Contains("belt [-, -, StoneSkin, -, TimeLoop", heroes[1]);
+        Assert.Equal(heroes[0].Substring(0, heroes[0].IndexOf(", power")), heroes[1].Substring(0, heroes[1].IndexOf(", power")));
     }
 
     [Fact]
@@ -338,7 +347,7 @@ public class StartTests
         for (BarrelModel barrel = null; barrel == null; )
         {
             NewMachine();
-            Play(NewGame + Tutorial);
+            Play(Level2);
             EditDangeon((dangeon, room, player, free) =>
             {
                 KillAll(dangeon);
@@ -381,7 +390,7 @@ public class StartTests
         while (door == null)
         {
             NewMachine();
-            Play(NewGame + Tutorial);
+            Play(Level2);
             EditDangeon((dangeon, room, player, free) =>
             {
                 KillAll(dangeon);
@@ -400,6 +409,9 @@ public class StartTests
         Assert.Contains("Message \"Take\nKey\"", output);
         Assert.NotEqual(rooms[0], rooms[1]);
     }
+
+    /// <summary>A new game, past the designed first level to a generated one by the cheats menu.</summary>
+    static readonly string Level2 = NewGame + Tutorial + Cheats + "click GUI/cheats_menu/items/NextLevel\nframes 400\nkey Mouse0\nframes 200\n";
 
     const int CityHall = 896;
 
@@ -456,9 +468,10 @@ public class StartTests
     [Fact]
     public void TheTutorialPointsAtTheHeroButtonThenAtACellAndItsCloseButtonTurnsItOff()
     {
-        string output = Play(NewGame + Tutorial, services: true);
+        string output = Play(NewGame + Tutorial.Replace("key Mouse0", "cell 5 6") + "room\n", services: true);
         Assert.Contains("Tutorial \"Open the hero dialog.\"\nDevToDev: tutorial -1\nDevToDev: tutorial 1\nDialog heroDialog opened\nDialog heroDialog closed\n"
             + "Tutorial \"Click a cell to walk there.\"\nDevToDev: tutorial -1\nDevToDev: tutorial 2\n", output);
+        Assert.Matches("Room 0,0: player at 5,6, .*; Sceleton .*; Sword Rarity1 [0-9/]+ at 7,3; door Exit at 5,1\nDangeon Forest level 1, 1x1\n", output);
 
         NewMachine();
         output = Play(NewGame + "click GUI/tutorial/close\nframes 20\nclick GUI/tutorialCancelDialog/turnOff\nframes 60\nclick GUI/leftTop_heroes1/heroButton\nframes 30\n", services: true);
