@@ -81,6 +81,13 @@ public class AttackEffect : DynamicBehaviour
 
 
 		beginSound.Play(this);
+
+		if (fireSoundInstance != null)
+		{
+			fireSoundInstance.stop(STOP_MODE.ALLOWFADEOUT);
+			fireSoundInstance.release();
+		}
+
 		fireSoundInstance = fireSound.CreateInstance();
 
 		if (fireSoundInstance != null)
@@ -112,6 +119,7 @@ public class AttackEffect : DynamicBehaviour
 			if (fireSoundInstance != null)
 			{
 				fireSoundInstance.stop(STOP_MODE.ALLOWFADEOUT);
+				fireSoundInstance.release();
 			}
 
 

@@ -21,5 +21,6 @@ public class Sound
 
 		var instance = FMODUnity.RuntimeManager.CreateInstance(path);
 		instance.start();
+		instance.release();
 	}
 }

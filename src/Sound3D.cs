@@ -21,6 +21,7 @@ public class Sound3D
 		{
 			instance.set3DAttributes(Get3DAttributes(source));
 			instance.start();
+			instance.release();
 		}
 	}
 

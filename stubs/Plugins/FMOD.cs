@@ -16,6 +16,7 @@ namespace FMOD.Studio
         public void set3DAttributes(ATTRIBUTES_3D attributes) { }
         public void start() { UnityEngine.Debug.Log("Sound " + path); }
         public void stop(STOP_MODE mode) { }
+        public void release() { }
     }
 
     public class VCA
