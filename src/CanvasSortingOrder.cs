@@ -41,6 +41,7 @@ public class CanvasSortingOrder : GameBehaviour
 		if (originalParent == null)
 		{
 			Destroy(gameObject);
+			Destroy(parent.gameObject);
 			return;
 		}
 		if (originalCanvas!=null)
