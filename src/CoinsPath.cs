@@ -455,7 +455,6 @@ public class CoinsPath : GameBehaviour
             {
                 t = 0;
             }
-            item.ItemAlpha *= alpha;
 
             // t1 equals 4t, so the appear phase ends at t = 0.25 (0.5 s). t2 stays 0 until t = 0.5
             // (1 s) and reaches 1 at t = 1. Between 0.5 s and 1 s the icon rests, fully visible,
@@ -492,6 +491,7 @@ public class CoinsPath : GameBehaviour
             {
                 item.ItemAlpha = 1;
             }
+            item.ItemAlpha *= alpha;
 
             // Movement and one full turn of rotation both follow t2 through the SerpInv easing.
             // Scale eases from 1.5 to 1 by t1 and is then halved.
@@ -501,7 +501,7 @@ public class CoinsPath : GameBehaviour
             float s = Utils.Serp(1.5f, 1f, t1) * 0.5f;
             item.transform.localScale = new Vector3(s, s, s);
 
-            // When done, the icon is hidden. For deliveries to the hero, the quest items panel is
+            // When done, the icon is hidden and destroyed. For deliveries to the hero, the quest items panel is
             // also refreshed.
             if (t >= 1)
             {
@@ -509,6 +509,7 @@ public class CoinsPath : GameBehaviour
                 {
                     item.gameObject.SetActive(false);
                 }
+                Destroy(item.gameObject);
                 if (toHero)
                 {
                     Game.GUI.QuestItemsPanel.Refresh();
