@@ -48,7 +48,7 @@ public class Comics : GameBehaviour
 		Utils.SetAlpha(subs, 0.0f);
 
 		animator = null;
-		texts = null;
+		texts = new Text[0];
 		comicsIntervals = null;
 
 		ComicsSettings comics = loadComics;
@@ -162,7 +162,7 @@ public class Comics : GameBehaviour
 
 			isWaitForLanguage = false;
 
-			animator.speed = 1.0f;
+			if(animator != null) animator.speed = 1.0f;
 		}
 
 		if(black != null && !isWaitForLanguage)
