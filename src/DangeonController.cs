@@ -445,7 +445,7 @@ public class DangeonController : BaseController
 						}
 					}
 				}
-				newRoom.SetUnitsOpacity(Utils.Serp2(0, 1, 0.5f * ticks / (float)2f));
+				newRoom.SetUnitsOpacity(Utils.Serp2(0, 1, (ticks - 0.5f) * 2));
 			}
 			ticks += Time.deltaTime / animationSpeed;
 			if (Game.LightSystemEnabled)
