@@ -110,7 +110,7 @@ public class DangeonGui : GameBehaviour
 
             for (int i = 0; i < keys.childCount - Game.Model.CurrentHero.Keys.Count; ++i)
             {
-                Destroy(keys.GetChild(0).gameObject);
+                Destroy(keys.GetChild(i).gameObject);
             }
         }
     }
