@@ -66,6 +66,7 @@ public class DangeonHilight : GameBehaviour
 			// The sprite gets its own Sprites-shader material the first time a pulse runs.
 			if (!spritesShader)
 			{
+				Destroy(sprite.material);
 				sprite.material = new Material(Game.Shaders.Sprites);
 				spritesShader = true;
 			}
@@ -80,6 +81,13 @@ public class DangeonHilight : GameBehaviour
 			sprite.color = new Color(alpha * _r, alpha * _g, alpha * _b, alpha * _a);
 		else
 			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, alpha * _a);
+	}
+
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		if (sprite != null)
+			Destroy(sprite.material);
 	}
 
 	/// <summary>
