@@ -176,7 +176,7 @@ public class DangeonModel : BaseModel
     {
         while (level - 1 >= complexityList.Count)
         {
-            int complexity = Mathf.Max(1, Mathf.CeilToInt((float)(level - 1) / (Game.Settings.Room.Devider + 1)));
+            int complexity = Mathf.Max(1, Mathf.CeilToInt((float)complexityList.Count / (Game.Settings.Room.Devider + 1)));
 
             if (Utils.Random.Next(100) < decProbability)
             {
@@ -1205,7 +1205,7 @@ public class DangeonModel : BaseModel
             {
                 room.NextDoor.IsOpen = false;
 
-                int index = Utils.Random.Next(0, keyRooms.Count - 1);
+                int index = Utils.Random.Next(0, keyRooms.Count);
                 keyRooms[index].AddKey();
                 keyRooms.RemoveAt(index);
             }
