@@ -115,9 +115,9 @@ public class DragDropBehaviour : GameBehaviour, IBeginDragHandler, IDragHandler,
 	{
 		if (isDragging)
 		{
-			// Pointer travel in world space is divided by the scale taken at drag start to get
-			// local units, then added to the start position; with a lossy scale of 2, one world
-			// unit of travel moves the piece 0.5 locally.
+			// Pointer travel in world space is divided by the parent's scale taken at drag start
+			// to get local units, then added to the start position; with a lossy scale of 2, one
+			// world unit of travel moves the piece 0.5 locally.
 			Vector3 delta = Game.MainCamera.ScreenToWorldPoint(eventData.position) - Game.MainCamera.ScreenToWorldPoint(eventData.pressPosition);
 			transform.localPosition = endPosition + new Vector3(delta.x / dragScale.x, delta.y / dragScale.y, delta.z / dragScale.z);
 
@@ -150,7 +150,7 @@ public class DragDropBehaviour : GameBehaviour, IBeginDragHandler, IDragHandler,
 					if (!e.IsCancel)
 					{
 						endPosition = transform.localPosition;
-						dragScale = transform.lossyScale;
+						dragScale = transform.parent != null ? transform.parent.lossyScale : Vector3.one;
 						isDragging = true;
 					}
 				}
@@ -170,6 +170,7 @@ public class DragDropBehaviour : GameBehaviour, IBeginDragHandler, IDragHandler,
 				DropEventArgs e = new DropEventArgs(gameObject, false);
 				dropOverObject.OnDrop(e);
 				isCancel = e.IsCancel;
+				dropOverObject = null;
 			}
 
 			OnEndDrag(EventArgs.Empty);
