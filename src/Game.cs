@@ -44,6 +44,7 @@ public class Game : GameBehaviour
                     if (RenderTexture.active == gameTexture)
                         RenderTexture.active = null;
                     gameTexture.Release();
+                    UnityEngine.Object.Destroy(gameTexture);
 
                 }
 
@@ -842,8 +843,8 @@ public class Game : GameBehaviour
 
         try
         {
-            StreamReader sr = new StreamReader("settings.ini");
-            savePath = sr.ReadLine().Trim().Replace('\\', '/');
+            using (StreamReader sr = new StreamReader("settings.ini"))
+                savePath = sr.ReadLine().Trim().Replace('\\', '/');
 
             if (savePath.Length > 0 && savePath[0] != '/')
                 savePath = "/" + savePath;
@@ -974,8 +975,9 @@ public class Game : GameBehaviour
 
             file = null;
         }
-        catch
+        catch (Exception e)
         {
+            UnityEngine.Debug.LogError(e);
         }
 
         if (file != null)
