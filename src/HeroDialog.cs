@@ -767,7 +767,12 @@ public class HeroDialog : Dialog
             repairToSlot = GetRepairToSlot(repairItem.ItemModel);
 
         repairItem.ItemModel.Repair();
-        repairToSlot.SwapSlots(repairItem, fast);
+        // With no free slot the item stays in the hero's repair list, which RestoreRepairItems
+        // empties later, and the repair slot is cleared.
+        if (repairToSlot == null)
+            repairItem.ItemModel = null;
+        else
+            repairToSlot.SwapSlots(repairItem, fast);
         repairTicks = -1;
 
         if (fast)
@@ -885,9 +890,9 @@ public class HeroDialog : Dialog
     {
         if (showRepairAnimation)
         {
+            repairAnimationAlpha.EndValue = 1;
             if (!repairAnimation.gameObject.activeSelf)
             {
-                repairAnimationAlpha.EndValue = 1;
                 repairAnimation.gameObject.SetActive(true);
                 foreach (SpriteRenderer renderer in repairAnimationSprites)
                 {
