@@ -389,8 +389,11 @@ public class HeroModel
                         HeroDialogSlot nextDialogSlot = Game.GUI.HeroDialog.GetSlot(bagItem);
                         if (nextDialogSlot != null)
                         {
-                            nextDialogSlot.SetItem(null, false, true);
-                            toolSlot.SetItem(bagItem, true, true);
+                            if (!check)
+                            {
+                                nextDialogSlot.SetItem(null, false, true);
+                                toolSlot.SetItem(bagItem, true, true);
+                            }
                             freeSlot = nextDialogSlot;
                             break;
                         }

@@ -137,6 +137,17 @@ public class StartTests
         Assert.StartsWith("Belt Rarity5, Helmet", golds[1].Item2);
         Assert.Contains("Message \"No Money Shield +1\"", output);
         Assert.Equal((0, golds[1].Item2), golds[2]);
+
+        // Looking at a stocked sword while the bag is full leaves the scroll in the bag.
+        EditSave(model =>
+        {
+            model.CurrentHero.HeroItems.Add(new ItemModel(Game.Settings.Items.Bag, Game.Settings.Rarities[0], null));
+            model.CurrentHero.HeroItems.Add(new ItemModel(Game.Settings.Items.Sword, Game.Settings.Rarities[0], null));
+            model.CurrentHero.BagItems.AddRange(Enumerable.Range(0, 7).Select(i => new ItemModel(Game.Settings.Items.Bow, Game.Settings.Rarities[0], null)));
+            model.CurrentHero.BagItems.Add(new ItemModel(Game.Settings.Scrolls.FireArrow, null, null));
+        });
+        output = Play("frames 700\n" + Codes("ramoney") + At(Shop) + "click " + Stock + "shop0/item\nframes 20\nhero\n");
+        Assert.Matches("bag \\[(Bow [^,]*, ){7}FireArrow\\], belt \\[[^\\]]*Teleport, -\\]", output);
     }
 
     [Fact]
