@@ -302,7 +302,7 @@ public class Item : DangeonObject
             // afterwards.
             if (this.effect == null)
             {
-                if (Model.SkillSettings != null && Model.SkillSettings.Effect != null && this.UseEffect)
+                if (Model != null && Model.SkillSettings != null && Model.SkillSettings.Effect != null && this.UseEffect && this.mesh != null)
                 {
                     // Positioning first means the mesh scale and local position read below are
                     // current.
