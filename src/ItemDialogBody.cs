@@ -519,7 +519,10 @@ public class ItemDialogBody : GameBehaviour
 						{
 							this.priceText.color = YellowPriceColor;
 							this.acceptButtonView.IsEnabled = false;
-							result = ResultType.NoInventory;
+							if (result == ResultType.OK)
+							{
+								result = ResultType.NoInventory;
+							}
 						}
 						else
 						{
@@ -728,7 +731,7 @@ public class ItemDialogBody : GameBehaviour
 					{
 						for (int j = 0; j < i; j++)
 						{
-							if (Game.Model.CurrentHero.ToolItems[i].ItemSettings == Game.Model.CurrentHero.ToolItems[j].ItemSettings)
+							if (Game.Model.CurrentHero.ToolItems[i] != null && Game.Model.CurrentHero.ToolItems[j] != null && Game.Model.CurrentHero.ToolItems[i].ItemSettings == Game.Model.CurrentHero.ToolItems[j].ItemSettings)
 							{
 								tool = Game.Model.CurrentHero.ToolItems[i];
 								break;
