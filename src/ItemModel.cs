@@ -83,7 +83,7 @@ public class ItemModel : DangeonObjectModel {
 
                     // A ring puts its whole first bonus into one of five stats picked with equal
                     // odds, and its second bonus into crit or block with even odds. This branch
-                    // does not set firstBonusValue or secondBonusValue, and its crit is not
+                    // stores firstBonusValue and secondBonusValue for display, and its crit is not
                     // doubled.
                     if (itemSettings == Game.Settings.Items.Ring) {
                         switch (Utils.Random.Next(0, 5)) {
@@ -111,6 +111,9 @@ public class ItemModel : DangeonObjectModel {
                         } else {
                             blockChance = values.SecondBonus;
                         }
+
+                        firstBonusValue = values.FirstBonus;
+                        secondBonusValue = values.SecondBonus;
 
                         // A ring with no configured skill list draws from all game skills; the
                         // chance is the skill's Step times the number of skill steps rolled.

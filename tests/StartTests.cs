@@ -197,6 +197,11 @@ public class StartTests
         Assert.Contains("captionText: text \"Sword +1\"", output);
         Assert.Matches("worn \\[Bag Rarity1, Belt Rarity5, Sword Rarity1 [0-9/]+\\], bag \\[-, -, -, -, -, -, -, -\\]", heroes[3]);
         Assert.Matches("worn \\[Bag Rarity1, Belt Rarity5\\], bag \\[Sword Rarity1 [0-9/]+, -, -, -, -, -, -, -\\]", heroes[4]);
+
+        // A ring's dialog shows the bonus that it rolled.
+        EditSave(model => model.CurrentHero.HeroItems.Add(new ItemModel(Game.Settings.Items.Ring, Game.Settings.Rarities[0], null)));
+        output = Play("frames 700\nclick GUI/leftTop_heroes1/heroButton\nframes 30\nclick " + Worn + "Ring/item\nframes 20\nshow GUI/itemDialog/left/firstBonusValue\n");
+        Assert.Matches("firstBonusValue: text \"\\+[1-9]", output);
     }
 
     [Fact]
