@@ -430,6 +430,8 @@ public class PackedAnimationRenderer : MonoBehaviour
 		// Frame number from elapsed seconds: 1.25 s at 10 FPS gives frame 12.
 		int frame = (int) (_ticks * data.FPS);
 		int frameCount = data.Frames.Count;
+		if (frameCount == 0)
+			return;
 
 		int frameIndex = 0;
 		switch (data.Type) {
@@ -438,8 +440,8 @@ public class PackedAnimationRenderer : MonoBehaviour
 			break;
 		case PackedAnimationType.PingPong:
 			// A ping-pong cycle has 2n-2 steps so the end frames are not doubled: with 4 frames,
-			// steps 0..5 give 0,1,2,3,2,1. This needs at least two frames.
-			frameIndex = frame % (frameCount + frameCount - 2);
+			// steps 0..5 give 0,1,2,3,2,1. A single frame always shows frame 0.
+			frameIndex = frameCount > 1 ? frame % (frameCount + frameCount - 2) : 0;
 			if (frameIndex >= frameCount)
 				frameIndex = frameCount - (frameIndex - frameCount + 2);
 			break;
@@ -448,7 +450,7 @@ public class PackedAnimationRenderer : MonoBehaviour
 			frameIndex = frameCount - frameIndex - 1;
 			break;
 		case PackedAnimationType.PongPing:
-			frameIndex = frame % (frameCount + frameCount - 2);
+			frameIndex = frameCount > 1 ? frame % (frameCount + frameCount - 2) : 0;
 			if (frameIndex >= frameCount)
 				frameIndex = frameCount - (frameIndex - frameCount + 2);
 			// Mirrors the ping-pong sequence, so 4 frames play 3,2,1,0,1,2.
@@ -461,14 +463,14 @@ public class PackedAnimationRenderer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Re-adopts existing active child renderers tagged EditorOnly, so pooled objects are reused
+	/// Re-adopts existing child renderers tagged EditorOnly, so pooled objects are reused
 	/// rather than duplicated; they are hidden when no animation is loaded.
 	/// </summary>
 	private void PrepareSprites () {
 		sprites.Clear();
 		for (int i = 0; i < transform.childCount; i++) {
 			SpriteRenderer sprite = transform.GetChild(i).GetComponent<SpriteRenderer>();
-			if (sprite != null && sprite.gameObject.tag == "EditorOnly" && sprite.gameObject.activeSelf) {
+			if (sprite != null && sprite.gameObject.tag == "EditorOnly") {
 				sprites.Add(sprite);
 				ApplySprite(sprite);
 			}
@@ -525,7 +527,7 @@ public class PackedAnimationRenderer : MonoBehaviour
 	}
 
 	private void ShowFrame (int frameIndex) {
-		if (data == null)
+		if (data == null || frameIndex < 0 || frameIndex >= data.Frames.Count)
 			return;
 
 		Frame frame = data.Frames[frameIndex];
