@@ -36,10 +36,13 @@ public class ProgressBar : GameBehaviour
 
         // A negative target maximum switches to the maximum text; casts truncate, so 12.7 shows as
         // 12.
-        if(maximum.EndValue < 0f)
-            text.text = Strings.Dialogs_HeroDialog.Maximum;
-        else
-            text.text = ((int)value.Value).ToString() + "/" + ((int)maximum.Value).ToString();
+        if(text != null)
+        {
+            if(maximum.EndValue < 0f)
+                text.text = Strings.Dialogs_HeroDialog.Maximum;
+            else
+                text.text = ((int)value.Value).ToString() + "/" + ((int)maximum.Value).ToString();
+        }
         bar.sizeDelta = new Vector2(barLength * pos.Value, bar.sizeDelta.y);
     }
 
