@@ -400,6 +400,11 @@ public class ProgressDialog : Dialog
         turnsAdd = 0;
         retry = false;
 
+        if (progressImage != null)
+        {
+            Destroy(progressImage.material);
+        }
+
         // progressImage follows the active icon, checked in this order.
         if (timeImage.gameObject.activeSelf)
         {
