@@ -166,6 +166,7 @@ public class QuestDialog : Dialog, IPointerDownHandler, IPointerUpHandler
 		// Content starts 55 units down, and height is a FloatValue that begins at y.
 		y = 55;
 		itemIndex = 0;
+		emptyHeight = 0;
 		height = new FloatValue(y, 0.35f, Utils.Serp2);
 
 		if (quest.Model.Settings.IsMain)
@@ -416,6 +417,7 @@ public class QuestDialog : Dialog, IPointerDownHandler, IPointerUpHandler
 		{
 			quest = quests[quests.Count - 1];
 			dialog = quest.Model.ActiveDialog;
+			itemIndex = 0;
 			quests.RemoveAt(quests.Count - 1);
 		}
 
