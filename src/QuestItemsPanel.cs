@@ -79,7 +79,7 @@ public class QuestItemsPanel : GameBehaviour
 			}
 
 			item.transform.SetParent(transform, false);
-			item.transform.SetSiblingIndex(item.transform.childCount);
+			item.transform.SetAsLastSibling();
 
 			aliveComplateQuestItems.Add(item);
 		}
