@@ -1,8 +1,8 @@
 /*
  * Rolls an item rarity from per-slot percentage chances kept between calls: a miss raises a slot
- * by its Step, a hit resets it to its Value. Slot i yields Rarities[i - 1], and slots are tried
- * from the highest down so rarer results come first. GetNext runs _GetNext and then caps the
- * result by the item's MaximumRarity.
+ * by its Step, a hit resets it to its Value. Slot i yields Rarities[i - 1], slot 0 Rarities[0],
+ * and slots are tried from the highest down so rarer results come first. GetNext runs _GetNext
+ * and then caps the result by the item's MaximumRarity.
  */
 using System;
 using UnityEngine;
@@ -58,7 +58,7 @@ public class RarityChancesList
 						if (Utils.Random.Next(0, 100) < chances[i])
 						{
 							chances[i] = rarityChancesSettings[i].Value;
-							return Game.Settings.Rarities[i - 1];
+							return Game.Settings.Rarities[System.Math.Max(i - 1, 0)];
 						}
 						// Если все не выпали, то до последнего ранга идут квоты для первых двух, для последнего квоты нет
 						chances[i] += rarityChancesSettings[i].Step;
@@ -133,9 +133,9 @@ public class RarityChancesList
 				if (Utils.Random.Next(0, 100) < levelRarityChances[i - iMin])
 				{
 					chances[i] = rarityChancesSettings[i].Value;
-					return Game.Settings.Rarities[i - 1];
+					return Game.Settings.Rarities[System.Math.Max(i - 1, 0)];
 				}
-				else if (i < rarityChancesSettings.Length)
+				else if (i >= 0 && i < rarityChancesSettings.Length)
 					chances[i] += rarityChancesSettings[i].Step;
 		}
 		else
@@ -148,7 +148,7 @@ public class RarityChancesList
 				{
 					// In this mode slots from the hero's Power down to 0 are tried.
 					chances[i] = rarityChancesSettings[i].Value;
-					return Game.Settings.Rarities[i - 1];
+					return Game.Settings.Rarities[System.Math.Max(i - 1, 0)];
 				}
 				// Если все не выпали, то до последнего ранга идут квоты для первых двух, для последнего квоты нет
 				chances[i] += rarityChancesSettings[i].Step;
