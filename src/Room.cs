@@ -416,7 +416,7 @@ public class Room : BaseView
                         }
                         if (ground.FlipY)
                         {
-                            sprite.transform.localScale = new Vector3(1, -1, 1);
+                            sprite.transform.localScale = new Vector3(sprite.transform.localScale.x, -1, 1);
                         }
                         break;
                     case 9:
@@ -427,7 +427,7 @@ public class Room : BaseView
                         }
                         if (ground.FlipY)
                         {
-                            sprite.transform.localScale = new Vector3(1, -1, 1);
+                            sprite.transform.localScale = new Vector3(sprite.transform.localScale.x, -1, 1);
                         }
                         break;
                     case 1:
@@ -462,7 +462,7 @@ public class Room : BaseView
                 }
                 if (ground.FlipY)
                 {
-                    sprite.transform.localScale = new Vector3(1, -1, 1);
+                    sprite.transform.localScale = new Vector3(sprite.transform.localScale.x, -1, 1);
                 }
             }
 
