@@ -154,6 +154,7 @@ public class ShadowCamera : GameBehaviour
 		if (index >= 0)
 		{
 			skinnedMeshes.RemoveAt(index);
+			Destroy(bakeMeshes[index]);
 			bakeMeshes.RemoveAt(index);
 		}
 	}
