@@ -362,6 +362,7 @@ public class TutorialSystem
                     // bottle in the tool items that has a panel slot.
                     if (Game.Model.Tutorial.IsShowHealthTutorial &&
                         Game.Model.CurrentHero.Health == 1 &&
+                        Game.IsDangeon && Game.Dangeon.CurrentRoom != null &&
                         Game.Dangeon.CurrentRoom.Controller.IsNoEnemies())
                     {
                         foreach (ItemModel item in Game.Model.CurrentHero.ToolItems)
