@@ -905,7 +905,7 @@ public class UnitController : BaseController
                             fires[i].transform.localPosition = endPositions[i];
                             fires[i].End();
                             fires[i] = null;
-                            if (isCrit)
+                            if (isCrit && hitObjects[i] != null)
                                 view.PlayCrit(hitObjects[i].transform.position);
 
                             // The hit goes through DoHit with this unit's OnAttack result. A bare
@@ -2099,7 +2099,7 @@ public class UnitController : BaseController
                             // flags apply to the whole path.
                             List<GoPoint> path = new List<GoPoint> { new GoPoint(unitEvents[doEventIndex].BeginPosition, false, false) };
 
-                            while (doEventIndex < unitEvents.Count && unitEvents[doEventIndex].Type == UnitEventType.Move)
+                            while (doEventIndex < unitEvents.Count && doEventIndex < simulateEventIndex && unitEvents[doEventIndex].Type == UnitEventType.Move)
                             {
                                 path.Add(new GoPoint(unitEvents[doEventIndex].EndPosition, unitEvents[doEventIndex].DoTurnFlag, unitEvents[doEventIndex].DoHistoryFlag));
                                 ++doEventIndex;
