@@ -52,7 +52,7 @@ public class Village : BaseView
                 // reference.
                 foreach (var _building in Model.Buildings)
                 {
-                    if (_building.Settings == obj.Model.Settings)
+                    if (obj.Model != null && _building.Settings == obj.Model.Settings)
                     {
                         found = true;
                         break;
@@ -180,7 +180,7 @@ public class Village : BaseView
     {
         foreach (var _building in Buildings)
         {
-            if (_building.Model.Settings == settings)
+            if (_building.Model != null && _building.Model.Settings == settings)
             {
                 return _building;
             }
