@@ -82,14 +82,12 @@ public class ItemChancesList
 		for (int i = 0; i < values.Length; i++)
 			if (rnd < values[i])
 			{
-				// Weights shift only when more than one entry is positive, so a sole remaining
-				// item is never zeroed.
+				// Every entry regains its Step; the pick drops to 0 only when more than one entry is
+				// positive, so a sole remaining item is never zeroed.
+				for (int j = 0; j < chances.Length; j++)
+					chances[j].Value = Mathf.Min(chances[j].Value + settings[j].Step, settings[j].Value);
 				if (len > 1)
-				{
-					for (int j = 0; j < chances.Length; j++)
-						chances[j].Value = Mathf.Min(chances[j].Value + settings[j].Step, settings[j].Value);
 					chances[i].Value = 0;
-				}
 				return items[i];
 			}
 		return null;

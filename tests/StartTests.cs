@@ -366,6 +366,9 @@ public class StartTests
             Play(Level2);
             EditDangeon((dangeon, room, player, free) =>
             {
+                var two = new[] { Game.Settings.Items.Helmet, Game.Settings.Items.Sword }.Select(i => new ItemChanceSettings { Type = i, Value = 1, Step = 1 }).ToArray();
+                var picks = Enumerable.Range(0, 4).Select(i => dangeon.GenerateItem(two)).ToList();
+                Assert.Contains(picks[0], picks.Skip(1));
                 KillAll(dangeon);
                 barrel = MoveBeside(dangeon, player, r => r.Barrels.Where(b => b.Type != BarrelType.Enemy));
                 if (barrel == null)
